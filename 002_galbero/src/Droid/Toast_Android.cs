@@ -1,0 +1,15 @@
+using galbero.Interface;
+using Android.App;
+using Android.Widget;
+
+namespace galbero.Droid
+{
+   public class Toast_Android : Toast
+    {
+        public   void Show(string message)
+        {
+            // Uses the application context, so no current activity is needed.
+            Android.Widget.Toast.MakeText(Android.App.Application.Context, message, Android.Widget.ToastLength.Long).Show();
+        }
+    }
+}
