@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Newtonsoft.Json;
 using System.Net.Http;
-using Microsoft.WindowsAzure.MobileServices.Eventing;
 using System.Collections.ObjectModel;
 using galbero.Helpers;
 
@@ -391,8 +390,8 @@ namespace galbero.Models
                 else
                 {
                 todoQuery = docClient.CreateDocumentQuery<tblReferrals>(
-                uriDocumentCollection: UriFactory.CreateDocumentCollectionUri(databaseName: databaseName, collectionName: collectionName),
-                feedOptions: new FeedOptions { MaxItemCount = -1, EnableCrossPartitionQuery = true })
+                UriFactory.CreateDocumentCollectionUri(databaseName, collectionName),
+                new FeedOptions { MaxItemCount = -1, EnableCrossPartitionQuery = true })
                 .Where(tblReferrals => tblReferrals.Agent_name != Global.UserID && tblReferrals.Assignedto != Global.UserID && tblReferrals.UserCountry == Global.UserCountry && tblReferrals.IsDuplicate.ToLower() == "no" && tblReferrals.Assignedto.ToLower().IndexOf(Global.UserID.ToLower()) <= -1)
                 .OrderByDescending(tblReferrals => tblReferrals.CreatedAt).Take(50)
                 .AsDocumentQuery();

@@ -1,5 +1,4 @@
 using galbero.Helpers;
-using galbero.Interfaces;
 using galbero.Models;
 using Microsoft.Azure.Documents;
 using Microsoft.Azure.Documents.Client;

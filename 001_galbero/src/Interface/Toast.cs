@@ -1,0 +1,10 @@
+namespace galbero.Interface
+{
+    /// <summary>
+    /// A short message shown by the platform (Toast_Android on Android).
+    /// </summary>
+    public interface Toast
+    {
+        void Show(string message);
+    }
+}
