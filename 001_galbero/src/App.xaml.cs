@@ -1,14 +1,8 @@
-using galbero.Views.Account;
-using Prism;
-using Prism.Ioc;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using galbero.Services;
-using galbero.MainMenu;
-using galbero.TabPages;
-using galbero.LeadSearch;
 using galbero.Models;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using System.Collections.ObjectModel;
 using Syncfusion.DataSource;
-using Syncfusion.DataSource.Extensions;
 using Newtonsoft.Json;
 using System.Net.Http;
 using galbero.Models;

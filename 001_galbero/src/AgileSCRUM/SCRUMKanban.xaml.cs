@@ -5,7 +5,6 @@ using galbero.Services;
 using Xamarin.Forms;
 using Syncfusion.SfKanban.XForms;
 using Xamarin.Forms.Xaml;
-using galbero.Login;
 using System.Linq;
 using System.Collections.Generic;
 using galbero.Leads;

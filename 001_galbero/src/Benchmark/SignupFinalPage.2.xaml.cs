@@ -1,4 +1,3 @@
-using galbero.Database;
 using galbero.Models;
 using galbero.Services;
 using Syncfusion.SfGauge.XForms;
@@ -10,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace galbero.Benchmark
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignupFinalPage : ContentPage
     {
 

@@ -1,15 +1,10 @@
-using galbero.Abstractions;
-using galbero.CustomViewCell;
 using galbero.Models;
-using galbero.Pagesv2;
 using galbero.Services;
-using galbero.View;
 using Plugin.Connectivity;
 using Syncfusion.XForms.Buttons;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Syncfusion.Licensing;
 using System.Linq;
 using Syncfusion.XForms.ProgressBar;
 using Syncfusion.XForms.ComboBox;

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using System.Xml.Serialization;
 using System.Net.Http;
-using galbero.Business_Components;
 using galbero.LogIn;
 using Syncfusion.XForms.PopupLayout;
 using Syncfusion.SfRadialMenu.XForms;

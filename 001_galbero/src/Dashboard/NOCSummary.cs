@@ -197,7 +197,7 @@ namespace galbero.Dashboard
         /// Index 0 leaves this page in place. Indexes 1 and 2 each push a modal and then hide this
         /// page once the push has completed.
         /// </summary>
-        private async void SfSegmentedControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private async void SfSegmentedControl_SelectionChanged(object sender, Syncfusion.XForms.Buttons.SelectionChangedEventArgs e)
         {
             var selectedIndex = ControlButton.SelectedIndex;
             if (ControlButton.SelectedIndex == 1)

@@ -1,7 +1,6 @@
 using galbero.Models;
 using System.Linq;
 using System.Collections.ObjectModel;
-using Prism.Mvvm;
 
 namespace galbero.Dashboard
 {

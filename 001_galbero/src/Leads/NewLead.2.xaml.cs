@@ -1,11 +1,9 @@
 using Newtonsoft.Json;
 using Plugin.Connectivity;
 using Syncfusion.SfChart.XForms;
-using Syncfusion.XForms.EffectsView;
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Net.Http.Handlers;
 using Xamarin.Forms;
 using Wibci.LogicCommand;
 

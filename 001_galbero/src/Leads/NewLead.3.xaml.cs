@@ -1,5 +1,3 @@
-using galbero.Classes;
-using galbero.Users;
 using Newtonsoft.Json;
 using Syncfusion.SfBusyIndicator.XForms;
 using System;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using System.Text.RegularExpressions;
-using Syncfusion.SfPopupLayout.XForms;
 
 namespace galbero.Leads
 {

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Prism.Navigation;
 using Syncfusion.SfBusyIndicator.XForms;
 using Syncfusion.XForms.Buttons;
 using System;

@@ -3,8 +3,6 @@ using System.Net.Http;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.SfChart.XForms;
 using Newtonsoft.Json;
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
 using Xamarin.Forms;
 
 namespace galbero.Leads

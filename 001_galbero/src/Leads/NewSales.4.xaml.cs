@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using galbero.Dashboard;
-using galbero.Login;
 using galbero.Models;
 using Microsoft.Azure.Documents;
 using Microsoft.Azure.Documents.Client;

@@ -1,10 +1,8 @@
-using syncfusion.doughnutchart.xforms.Syncfunsion.SfChart.XForms;
 using galbero.Helpers;
 using galbero.Interface;
 using galbero.Models;
 using galbero.Services;
 using galbero.Views;
-using galbero.Workarounds;
 using Plugin.Connectivity;
 using Syncfusion.ListView.XForms;
 using Syncfusion.SfDataGrid.XForms;
@@ -17,8 +15,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Models.State;
-using static galbero.Views.loadcalc;
 
 namespace galbero.Leads
 {

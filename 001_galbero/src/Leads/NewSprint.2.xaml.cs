@@ -1,6 +1,3 @@
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
-using Prism.Navigation;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using galbero.Leads;
 using Syncfusion.XForms.ComboBox;
-using Syncfusion.XForms.Kanban;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

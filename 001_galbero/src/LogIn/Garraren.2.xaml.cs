@@ -5,24 +5,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using galbero.ViewModels;
 using galbero.Dashboard;
 using galbero.Services;
 using galbero.Models;
-using galbero.Dashboard.TeamPerformance;
 using galbero.Leads;
 using Microsoft.WindowsAzure.MobileServices;
-using Syncfusion.SfListView.XForms.Helpers;
-using galbero.Dashboard.UserPerformance;
-using static galbero.Dashboard.BubbleMap;
 using Plugin.Connectivity;
-using galbero.ProjectUpdate;
 using galbero.Interface;
 using galbero.Profile;
 using galbero.LogIn;
-using galbero.Services.Models;
-using Plugin.Permissions; //NuGet  
-using Plugin.Permissions.Abstractions;
 using galbero.AgileKanban;
 using galbero.Web;
 

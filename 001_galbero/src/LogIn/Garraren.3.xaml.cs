@@ -1,8 +1,5 @@
 using System;
 using galbero.Helpers;
-using galbero.XAMLPages;
-using galbero.Animations;
-using galbero.WindowsAnimation;
 using Xamarin.Forms;
 using Syncfusion.SfMaps.XForms;
 using Syncfusion.SfBusyIndicator.XForms;

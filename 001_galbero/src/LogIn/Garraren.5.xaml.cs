@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using galbero.BL.Implementation;
 
 namespace galbero.LogIn
 {

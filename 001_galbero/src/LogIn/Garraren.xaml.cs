@@ -7,15 +7,12 @@ using Xamarin.Forms;
 using System.Threading.Tasks;
 using System.Collections.ObjectModel;
 using Plugin.Connectivity;
-using Plugin.Connectivity.Abstractions;
 using galbero.Services;
 using galbero.Models;
 using galbero.Leads;
 
 namespace galbero.LogIn
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-
 	public partial class Garraren : ContentPage
 	{
 		Agent_azureManager Agentmanager;

@@ -1,6 +1,5 @@
 using galbero.Models;
 using galbero.Services;
-using Prism.Navigation;
 using System;
 using System.Linq;
 using Xamarin.Forms;

@@ -8,11 +8,6 @@ namespace galbero.LogIn
     [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class ProjectUpdateView : ContentPage
 	{
-		public ProjectUpdateView ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Builds the whole page in code, and the order of the Children.Add calls sets the
 		/// top-to-bottom order on screen.

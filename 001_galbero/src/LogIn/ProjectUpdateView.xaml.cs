@@ -1,4 +1,3 @@
-using galbero.Annotations;
 using galbero.Benchmark;
 
 using galbero.Interface;

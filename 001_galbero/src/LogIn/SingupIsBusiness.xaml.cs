@@ -1,5 +1,4 @@
 using System;
-using Plugin.Permissions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;

@@ -40,11 +40,6 @@ namespace galbero.Profile
         private Button PendingCreditText;
         private Button ClaimCredit;
 
-        public ProfilePage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole page in code. The grid has topStack in row 0, and detailStack and
         /// statsGrid both in row 1, so they overlap. syncIndicator spans rows 0 to 1 and
@@ -440,28 +435,6 @@ namespace galbero.Profile
                 IsVisible = isVisible,
                 Text = text
             };
-        }
-
-        /// <summary>
-        /// The push is not awaited. It needs the page to be hosted inside a NavigationPage.
-        /// </summary>
-        void OnUpdateDetails(object sender, EventArgs e)
-        {
-            Navigation.PushAsync(new UpdatePrefrence());
-        }
-
-        void OnClaimCredit(object sender, EventArgs e)
-        {
-        }
-
-        void OnLogoutClicked(object sender, EventArgs e)
-        {
-        }
-        void OnManageProfileClicked(object sender, EventArgs e)
-        {
-        }
-        void OnUpdatePrefrenceClick(object sender, EventArgs e)
-        {
         }
     }
 }

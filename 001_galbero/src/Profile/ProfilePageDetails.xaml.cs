@@ -6,7 +6,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using galbero.Pages;
 using galbero.Services;
 using galbero.Interface;
 using galbero.Models;

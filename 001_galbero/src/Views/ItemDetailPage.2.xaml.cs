@@ -2,8 +2,6 @@ using System;
 using Xamarin.Forms;
 
 using galbero.Services;
-using galbero.Enums;
-using Syncfusion.XForms.BusyIndicator;
 using System.Net.Http;
 using System.Net.NetworkInformation;
 using galbero.Interface;
@@ -11,15 +9,11 @@ using System.Threading.Tasks;
 using Plugin.Connectivity;
 using Newtonsoft.Json;
 using galbero.Models;
-using galbero.Models.CRM;
 
 namespace galbero.Views
 {
     public partial class ItemDetailPage : ContentPage
     {
-        tblReferralsManager manager = tblReferralsManager.defaultInstance;
-        Agent_azureManager deductionManager = Agent_azureManager.defaultInstance;
-
         public async void OnUpdateRequest(Object sender, EventArgs e)
         {
             if (!App.IsUserLoggedIn)

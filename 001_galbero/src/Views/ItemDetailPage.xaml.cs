@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using galbero.Models;
 using galbero.Services;
-using galbero.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;

@@ -4,22 +4,12 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.Connectivity;
-using Plugin.Connectivity.Abstractions;
 
-using static galbero.CurrentPlatform;
 using galbero.Model;
 using galbero.ViewModel;
 using Syncfusion.SfRadialMenu.XForms;
 using galbero.Helpers;
-using galbero.APIs;
 using Newtonsoft.Json.Linq;
-using galbero.Views.RepairPDF;
-using galbero.Model.BuyCreditPaypalModel;
-using galbero.ViewModel.BuyCreditPaypalViewModel;
-using Syncfusion.Pdf;
-using Syncfusion.Pdf.Graphics;
-using Plugin.Permissions.Abstractions;
-using Plugin.Permissions;
 
 namespace galbero.Views
 {

@@ -1,5 +1,4 @@
 using galbero.Models;
-using galbero.StringResources.Languages;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

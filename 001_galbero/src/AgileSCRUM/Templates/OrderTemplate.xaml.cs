@@ -3,7 +3,6 @@ using Syncfusion.SfKanban.XForms;
 using Xamarin.Forms;
 using Syncfusion.SfRating.XForms;
 using System.Threading.Tasks;
-using TheAgileFramework.Views.BasicPages;
 
 namespace galbero.AgileSCRUM.Templates
 {
