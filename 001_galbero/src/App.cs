@@ -14,6 +14,7 @@ namespace galbero
         public App()
         {
             RestoreLogIn();
+            MainPage = new LogIn.Garraren();
         }
 
         void RestoreLogIn()

@@ -62,7 +62,7 @@ namespace galbero
 
         public async void QuickTourClicked(object sender, EventArgs e)
         {
-            await Navigation.PushModalAsync(new TourPage());
+            await Navigation.PushModalAsync(new LogIn.quicktour());
         }
 
         async Task RefreshItems(bool showActivityIndicator, bool syncItems)
@@ -89,6 +89,7 @@ namespace galbero
                 Global.UserPostCode = todoitems.ElementAt(0).Agent_postcode;
                 Global.CompanyName = todoitems.ElementAt(0).COMPANYName;
                 Global.CompanyStatus = todoitems.ElementAt(0).COMPANYStatus;
+                Global.CompanyTier = todoitems.ElementAt(0).COMPANYTier;
                 Global.Agent_credit_total = todoitems.ElementAt(0).Agent_credit_total.ToString();
                 Global.Agent_credit_pending = todoitems.ElementAt(0).Agent_credit_pending.ToString();
                 Global.ReferTotal = todoitems.ElementAt(0).REFERTotal.ToString();

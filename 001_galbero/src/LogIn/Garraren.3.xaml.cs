@@ -294,7 +294,7 @@ namespace galbero.LogIn
                     TooltipTemplate = new DataTemplate(() =>
                     {
                         var bindingContext = TemplateContext;
-                        if (bindingContext is ProvinceView)
+                        if (bindingContext is Models.tblmapdata)
                         {
 
 
@@ -310,7 +310,7 @@ namespace galbero.LogIn
                             var labelText = new Label()
                             {
                                 FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("20"),
-                                Text = (bindingContext as ProvinceView).State,
+                                Text = (bindingContext as Models.tblmapdata).State,
                                 HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Center"),
                                 TextColor = Color.White
                             };
@@ -331,7 +331,7 @@ namespace galbero.LogIn
                             {
 
                                 BorderColor = Color.White,
-                                CornerRadius = 10.0,
+                                CornerRadius = 10.0f,
                                 HasShadow = false,
                                 WidthRequest = 300,
                                 Content = parentStack
@@ -410,7 +410,7 @@ namespace galbero.LogIn
                     TooltipTemplate = new DataTemplate(() =>
                     {
                         var bindingContext = TemplateContext;
-                        if (bindingContext is ProvinceView)
+                        if (bindingContext is ElectionData)
                         {
 
                             CheckCarousel();
@@ -425,7 +425,7 @@ namespace galbero.LogIn
                             var labelText = new Label()
                             {
                                 FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("20"),
-                                Text = (bindingContext as ProvinceView).State,
+                                Text = (bindingContext as ElectionData).State,
                                 HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Center"),
                                 TextColor = Color.White
                             };
@@ -444,7 +444,7 @@ namespace galbero.LogIn
 
                             return new Frame
                             {
-                                CornerRadius = 10.0,
+                                CornerRadius = 10.0f,
                                 WidthRequest= 300,
                                 BorderColor = Color.White,
                                 HasShadow = false,

@@ -158,7 +158,7 @@ namespace galbero.LogIn
         {
             try
             {
-                Global.cityList = (await cityManager.GetTodoItemsAsync(forceRefresh: true)).ToList();
+                Global.cityList = (await cityManager.GetTodoItemsAsync(syncItems: true)).ToList();
             }
             catch
             {
@@ -175,7 +175,7 @@ namespace galbero.LogIn
         {
             try
             {
-                Global.businessSupportList = (await businessSupportManager.GetTodoItemsAsync(forceRefresh: true)).ToList();
+                Global.businessSupportList = (await businessSupportManager.GetTodoItemsAsync(syncItems: true)).ToList();
             }
             catch
             {
@@ -547,7 +547,7 @@ namespace galbero.LogIn
 
         public async void QuickTourClicked(object sender, EventArgs e)
         {
-            await Navigation.PushModalAsync(new TourPage());
+            await Navigation.PushModalAsync(new quicktour());
         }
 
 
@@ -613,17 +613,17 @@ namespace galbero.LogIn
 
             if (!App.IsUserLoggedIn)
             {
-                await Navigation.PushModalAsync(new TourPage());
+                await Navigation.PushModalAsync(new quicktour());
             }
             else
             {
                 if (Global.IsBusiness == "yes")
                 {
-                    await Navigation.PushModalAsync(new TourPage());
+                    await Navigation.PushModalAsync(new quicktour());
                 }
                 else
                 {
-                    await Navigation.PushModalAsync(new TourPage());
+                    await Navigation.PushModalAsync(new quicktour());
                 }
             }
         }

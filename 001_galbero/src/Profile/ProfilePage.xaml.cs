@@ -149,7 +149,7 @@ namespace galbero.Profile
 			base.OnAppearing();
 			if (!App.IsUserLoggedIn)
 			{
-				await Navigation.PushModalAsync(new TourPage());
+				await Navigation.PushModalAsync(new LogIn.quicktour());
 				this.IsVisible = false;
 			}
 			else
