@@ -2,7 +2,7 @@
 
 namespace galbero.Droid {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
-    public class Resource {
+    public partial class Resource {
         
         public class Drawable {
             

@@ -13,6 +13,8 @@ using Android.Content;
 using Android.Webkit;
 using Android.Net;
 
+[assembly: Xamarin.Forms.Dependency(typeof(galbero.Droid.SaveAndroid))]
+
 namespace galbero.Droid
 {
     /// <summary>

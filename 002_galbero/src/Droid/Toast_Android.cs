@@ -1,6 +1,6 @@
 using galbero.Interface;
-using Android.App;
-using Android.Widget;
+
+[assembly: Xamarin.Forms.Dependency(typeof(galbero.Droid.Toast_Android))]
 
 namespace galbero.Droid
 {

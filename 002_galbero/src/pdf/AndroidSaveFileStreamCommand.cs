@@ -8,6 +8,8 @@ using Java.IO;
 using Wibci.LogicCommand;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(galbero.pdf.AndroidSaveFileStreamCommand))]
+
 namespace galbero.pdf
 {
     public class AndroidSaveFileStreamCommand : AsyncLogicCommand<SaveFileStreamContext, TaskCommandResult>, ISaveFileStreamCommand
