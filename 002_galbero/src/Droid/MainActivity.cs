@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Widget;
 using Android.Runtime;
 using Android.Util;
-using Firebase.Iid;
 using Microsoft.WindowsAzure.MobileServices;
 using System.Net.Http;
 using Plugin.CurrentActivity;
