@@ -6,7 +6,6 @@ namespace galbero.Droid {
 	/// <summary>
 	/// Represents a compile-time constant reference to some resource or string. The constants contained in this class are actually strongly-typed pointers into the application's resource map.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		public partial class Style {
