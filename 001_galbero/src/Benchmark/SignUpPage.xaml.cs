@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -98,7 +99,7 @@ namespace galbero.Benchmark
             // The search string is set before the query is made, because the manager call takes no
             // filter argument.
             Global.LeadSearchString = "duplicationsearch";
-            List<Agent_azure> items = await manager.GetTodoItemsAsync(true);
+            List<Agent_azure> items = (await manager.GetTodoItemsAsync(true)).ToList();
 
             // Any match at all counts as a duplicate.
             if (items.Count > 0)

@@ -198,5 +198,88 @@ namespace galbero.LogIn
 			scrollView.Content = MainBody;
 			Content = scrollView;
 		}
+
+		/// <summary>
+		/// Builds one card of MainCardLayout for the tblmapdata row it is bound to: the customer
+		/// (Operatorname) as its header, the operator logo named by Op, the opportunity type, then
+		/// Op, State, Cu and Status, and the opportunity details at the bottom.
+		/// </summary>
+		private sealed class lc
+		{
+			internal object[] parentValues;
+
+			internal ProjectUpdateView root;
+
+			internal object LoadDataTemplate ()
+			{
+				Color accentColor = Color.FromRgb (255, 52, 103);
+
+				var cardBody = new StackLayout
+				{
+					Margin = new Thickness (15, 0, 15, 10)
+				};
+
+				var headerLabel = new Label
+				{
+					HeightRequest = 40,
+					BackgroundColor = accentColor,
+					TextColor = Color.White,
+					HorizontalTextAlignment = TextAlignment.Center,
+					VerticalTextAlignment = TextAlignment.Center
+				};
+				headerLabel.SetBinding (Label.TextProperty, "Operatorname");
+				cardBody.Children.Add (headerLabel);
+
+				var logo = new Image
+				{
+					WidthRequest = 30,
+					HeightRequest = 30,
+					HorizontalOptions = LayoutOptions.End
+				};
+				logo.SetBinding (Image.SourceProperty, "Op");
+				cardBody.Children.Add (logo);
+
+				var typeLabel = new Label
+				{
+					FontAttributes = FontAttributes.Bold,
+					TextColor = accentColor,
+					FontSize = 18,
+					HorizontalTextAlignment = TextAlignment.Center
+				};
+				typeLabel.SetBinding (Label.TextProperty, "Opportunitytype");
+				cardBody.Children.Add (typeLabel);
+				cardBody.Children.Add (new BoxView { Color = Color.LightGray, HeightRequest = 1, HorizontalOptions = LayoutOptions.FillAndExpand });
+
+				foreach (var path in new[] { "Op", "State", "Cu", "Status" })
+				{
+					var valueLabel = new Label
+					{
+						FontAttributes = FontAttributes.Bold,
+						TextColor = Color.Gray,
+						FontSize = 12
+					};
+					valueLabel.SetBinding (Label.TextProperty, path);
+					cardBody.Children.Add (valueLabel);
+				}
+				cardBody.Children.Add (new BoxView { Color = Color.LightGray, HeightRequest = 1, HorizontalOptions = LayoutOptions.FillAndExpand });
+
+				var detailsLabel = new Label
+				{
+					LineBreakMode = LineBreakMode.WordWrap,
+					HorizontalTextAlignment = TextAlignment.Center,
+					TextColor = Color.Gray,
+					FontSize = 12
+				};
+				detailsLabel.SetBinding (Label.TextProperty, "Opportunitydetails");
+				cardBody.Children.Add (detailsLabel);
+
+				return new SfCardView
+				{
+					CornerRadius = new Thickness (0),
+					BackgroundColor = Color.White,
+					Content = cardBody
+				};
+			}
+		}
 	}
 }

@@ -17,6 +17,12 @@ namespace galbero.LogIn
     {
         tblprojectupdateManager supportManager;
         tblmapdataManager mapdataManager;
+        StackLayout MainBody, lbltop;
+        Label lblstat, lblSorry;
+        Entry searchstring;
+        Button ButtonSearch, ButtonUpdate, viewMore, BenchmarkAnalysis;
+        ActivityIndicator syncIndicator;
+        Syncfusion.XForms.Cards.SfCardLayout MainCardLayout;
         public ProjectUpdateView()
         {
             InitializeComponent();

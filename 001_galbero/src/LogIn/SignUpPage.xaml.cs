@@ -6,8 +6,10 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 using galbero.Models;
 using System.Collections.Generic;
+using System.Linq;
 using galbero.Services;
 using galbero.Interface;
+using galbero.Benchmark;
 
 namespace galbero.LogIn
 {
@@ -150,7 +152,7 @@ namespace galbero.LogIn
 
             Global.RequestDuplicationID = Eemail.Text.ToLower().Trim();
 
-            List<Agent_azure> items = await manager.GetTodoItemsAsync(true);
+            List<Agent_azure> items = (await manager.GetTodoItemsAsync(true)).ToList();
 
             if (items.Count > 0)
             {

@@ -6,6 +6,7 @@ using Microsoft.WindowsAzure.MobileServices;
 using System.Net.Http;
 using Wibci.LogicCommand;
 using galbero.Web;
+using galbero.Benchmark;
 
 namespace galbero.LogIn
 {

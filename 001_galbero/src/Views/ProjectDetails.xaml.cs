@@ -14,6 +14,16 @@ namespace galbero.Views
         galbero.Services.tblUpdateManager crmManager;
         galbero.Services.tblprojectupdateManager projectUpdate;
         galbero.Services.tblprojecthistoryManager projectHistory;
+        ScrollView Mainbody;
+        Label lead_name, lead_postcode, lblTop, lblRating, lead_contact, contact_message, lead_email, lead_postcode1, createdAt, credit_status, service_cat, agent_name, long_comment, alldetails, assignedto;
+        Image iscrum, isprint, imom, icall, imessage, iemail, iquote, iinvoice, imgsearch22, r1star, r2star, r3star, r4star, r5star, img_credit_status, img_long_comment;
+        StackLayout StackRating;
+        Syncfusion.SfRadialMenu.XForms.SfRadialMenu radial_Menu;
+        Button ButtonBuyCredit, ButtonJustUpdate, ButtonAcceptUpdate, ButtonEmail, ButtonInvoice;
+        Picker status_picker, TG_picker, Completion_picker;
+        Editor status_comment;
+        ActivityIndicator syncIndicator;
+        ListView timelineListView;
         /// <summary>
         /// This overload only builds the XAML; the service fields stay null, so OnAppearing's
         /// history load would fail if the page is opened this way.
