@@ -209,11 +209,52 @@ namespace galbero.Dashboard
             IsVisible = false;
         }
 
-        private async void SfCardLayout_CardTapped(object sender, TappedEventArgs e)
+        private async void SfCardLayout_CardTapped(object sender, EventArgs e)
         {
             // The performance view is pushed modally, so it has no back button from a navigation
             // bar and must pop itself.
             await Navigation.PushModalAsync(new OaPerformanceView());
+        }
+
+        /// <summary>
+        /// Shows the activity indicator for the lifetime of a using block and keeps it visible for
+        /// at least two seconds after it starts.
+        /// </summary>
+        private class ActivityIndicatorScope : IDisposable
+        {
+            private bool showIndicator;
+            private ActivityIndicator indicator;
+            private Task indicatorDelay;
+
+            public ActivityIndicatorScope(ActivityIndicator indicator, bool showIndicator)
+            {
+                this.indicator = indicator;
+                this.showIndicator = showIndicator;
+
+                if (showIndicator)
+                {
+                    indicatorDelay = Task.Delay(2000);
+                    SetIndicatorActivity(true);
+                }
+                else
+                {
+                    indicatorDelay = Task.FromResult(0);
+                }
+            }
+
+            private void SetIndicatorActivity(bool isActive)
+            {
+                indicator.IsVisible = isActive;
+                indicator.IsRunning = isActive;
+            }
+
+            public void Dispose()
+            {
+                if (showIndicator)
+                {
+                    indicatorDelay.ContinueWith(t => SetIndicatorActivity(false), TaskScheduler.FromCurrentSynchronizationContext());
+                }
+            }
         }
     }
 }

@@ -31,8 +31,7 @@ namespace galbero.Dashboard
         {
             using (new ActivityIndicatorScope(syncIndicator, showActivityIndicator))
             {
-                sunburstChart.SetBinding(SfSunburstChart.ItemsSourceProperty, "Data");
-                sunburstChart.ItemsSource = "Data";
+                sunburstChart.SetBinding(SfSunburstChart.ItemsSourceProperty, "DataSource");
                 var newchart = new SfSunburstChart();
                 sunburstChart.ValueMemberPath = "Valuename";
                 sunburstChart.Levels.Add
