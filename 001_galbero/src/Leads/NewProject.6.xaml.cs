@@ -111,19 +111,19 @@ namespace galbero.Leads
 
             //Category chips
             CategoryChip = new SfChipGroup();
-            mchip0 = AddChip(CategoryChip);
-            mchip1 = AddChip(CategoryChip);
-            mchip2 = AddChip(CategoryChip);
-            mchip4 = AddChip(CategoryChip);
-            mchip3 = AddChip(CategoryChip);
-            mchip5 = AddChip(CategoryChip);
-            mchip6 = AddChip(CategoryChip);
-            mchip7 = AddChip(CategoryChip);
-            mchip8 = AddChip(CategoryChip);
-            mchip10 = AddChip(CategoryChip);
-            mchip9 = AddChip(CategoryChip);
-            mchip11 = AddChip(CategoryChip);
-            mchip12 = AddChip(CategoryChip);
+            mchip0 = AddChip(CategoryChip, mchip0c);
+            mchip1 = AddChip(CategoryChip, mchip1c);
+            mchip2 = AddChip(CategoryChip, mchip2c);
+            mchip4 = AddChip(CategoryChip, mchip4c);
+            mchip3 = AddChip(CategoryChip, mchip3c);
+            mchip5 = AddChip(CategoryChip, mchip5c);
+            mchip6 = AddChip(CategoryChip, mchip6c);
+            mchip7 = AddChip(CategoryChip, mchip7c);
+            mchip8 = AddChip(CategoryChip, mchip8c);
+            mchip10 = AddChip(CategoryChip, mchip10c);
+            mchip9 = AddChip(CategoryChip, mchip9c);
+            mchip11 = AddChip(CategoryChip, mchip11c);
+            mchip12 = AddChip(CategoryChip, mchip12c);
             MainStackView.Children.Add(CategoryChip);
 
             lblSubCategory = new Label();
@@ -131,79 +131,84 @@ namespace galbero.Leads
 
             //SubCategory chips
             SubCategoryChip = new SfChipGroup();
-            chip00 = AddChip(SubCategoryChip);
-            chip01 = AddChip(SubCategoryChip);
-            chip02 = AddChip(SubCategoryChip);
-            chip10 = AddChip(SubCategoryChip);
-            chip11 = AddChip(SubCategoryChip);
-            chip12 = AddChip(SubCategoryChip);
-            chip13 = AddChip(SubCategoryChip);
-            chip14 = AddChip(SubCategoryChip);
-            chip20 = AddChip(SubCategoryChip);
-            chip21 = AddChip(SubCategoryChip);
-            chip22 = AddChip(SubCategoryChip);
-            chip30 = AddChip(SubCategoryChip);
-            chip31 = AddChip(SubCategoryChip);
-            chip32 = AddChip(SubCategoryChip);
-            chip33 = AddChip(SubCategoryChip);
-            chip34 = AddChip(SubCategoryChip);
-            chip35 = AddChip(SubCategoryChip);
-            chip36 = AddChip(SubCategoryChip);
-            chip37 = AddChip(SubCategoryChip);
-            chip38 = AddChip(SubCategoryChip);
-            chip39 = AddChip(SubCategoryChip);
-            chip310 = AddChip(SubCategoryChip);
-            chip40 = AddChip(SubCategoryChip);
-            chip41 = AddChip(SubCategoryChip);
-            chip42 = AddChip(SubCategoryChip);
-            chip50 = AddChip(SubCategoryChip);
-            chip51 = AddChip(SubCategoryChip);
-            chip52 = AddChip(SubCategoryChip);
-            chip53 = AddChip(SubCategoryChip);
-            chip54 = AddChip(SubCategoryChip);
-            chip60 = AddChip(SubCategoryChip);
-            chip61 = AddChip(SubCategoryChip);
-            chip62 = AddChip(SubCategoryChip);
-            chip70 = AddChip(SubCategoryChip);
-            chip71 = AddChip(SubCategoryChip);
-            chip72 = AddChip(SubCategoryChip);
-            chip80 = AddChip(SubCategoryChip);
-            chip81 = AddChip(SubCategoryChip);
-            chip82 = AddChip(SubCategoryChip);
-            chip83 = AddChip(SubCategoryChip);
-            chip84 = AddChip(SubCategoryChip);
-            chip85 = AddChip(SubCategoryChip);
-            chip86 = AddChip(SubCategoryChip);
-            chip90 = AddChip(SubCategoryChip);
-            chip91 = AddChip(SubCategoryChip);
-            chip100 = AddChip(SubCategoryChip);
-            chip101 = AddChip(SubCategoryChip);
-            chip102 = AddChip(SubCategoryChip);
-            chip103 = AddChip(SubCategoryChip);
-            chip110 = AddChip(SubCategoryChip);
-            chip111 = AddChip(SubCategoryChip);
-            chip112 = AddChip(SubCategoryChip);
-            chip113 = AddChip(SubCategoryChip);
-            chip120 = AddChip(SubCategoryChip);
+            chip00 = AddChip(SubCategoryChip, chip00c);
+            chip01 = AddChip(SubCategoryChip, chip01c);
+            chip02 = AddChip(SubCategoryChip, chip02c);
+            chip10 = AddChip(SubCategoryChip, chip10c);
+            chip11 = AddChip(SubCategoryChip, chip11c);
+            chip12 = AddChip(SubCategoryChip, chip12c);
+            chip13 = AddChip(SubCategoryChip, chip13c);
+            chip14 = AddChip(SubCategoryChip, chip14c);
+            chip20 = AddChip(SubCategoryChip, chip20c);
+            chip21 = AddChip(SubCategoryChip, chip21c);
+            chip22 = AddChip(SubCategoryChip, chip22c);
+            chip30 = AddChip(SubCategoryChip, chip30c);
+            chip31 = AddChip(SubCategoryChip, chip31c);
+            chip32 = AddChip(SubCategoryChip, chip32c);
+            chip33 = AddChip(SubCategoryChip, chip33c);
+            chip34 = AddChip(SubCategoryChip, chip34c);
+            chip35 = AddChip(SubCategoryChip, chip35c);
+            chip36 = AddChip(SubCategoryChip, chip36c);
+            chip37 = AddChip(SubCategoryChip, chip37c);
+            chip38 = AddChip(SubCategoryChip, chip38c);
+            chip39 = AddChip(SubCategoryChip, chip39c);
+            chip310 = AddChip(SubCategoryChip, chip310c);
+            chip40 = AddChip(SubCategoryChip, chip40c);
+            chip41 = AddChip(SubCategoryChip, chip41c);
+            chip42 = AddChip(SubCategoryChip, chip42c);
+            chip50 = AddChip(SubCategoryChip, chip50c);
+            chip51 = AddChip(SubCategoryChip, chip51c);
+            chip52 = AddChip(SubCategoryChip, chip52c);
+            chip53 = AddChip(SubCategoryChip, chip53c);
+            chip54 = AddChip(SubCategoryChip, chip54c);
+            chip60 = AddChip(SubCategoryChip, chip60c);
+            chip61 = AddChip(SubCategoryChip, chip61c);
+            chip62 = AddChip(SubCategoryChip, chip62c);
+            chip70 = AddChip(SubCategoryChip, chip70c);
+            chip71 = AddChip(SubCategoryChip, chip71c);
+            chip72 = AddChip(SubCategoryChip, chip72c);
+            chip80 = AddChip(SubCategoryChip, chip80c);
+            chip81 = AddChip(SubCategoryChip, chip81c);
+            chip82 = AddChip(SubCategoryChip, chip82c);
+            chip83 = AddChip(SubCategoryChip, chip83c);
+            chip84 = AddChip(SubCategoryChip, chip84c);
+            chip85 = AddChip(SubCategoryChip, chip85c);
+            chip86 = AddChip(SubCategoryChip, chip86c);
+            chip90 = AddChip(SubCategoryChip, chip90c);
+            chip91 = AddChip(SubCategoryChip, chip91c);
+            chip100 = AddChip(SubCategoryChip, chip100c);
+            chip101 = AddChip(SubCategoryChip, chip101c);
+            chip102 = AddChip(SubCategoryChip, chip102c);
+            chip103 = AddChip(SubCategoryChip, chip103c);
+            chip110 = AddChip(SubCategoryChip, chip110c);
+            chip111 = AddChip(SubCategoryChip, chip111c);
+            chip112 = AddChip(SubCategoryChip, chip112c);
+            chip113 = AddChip(SubCategoryChip, chip113c);
+            chip120 = AddChip(SubCategoryChip, chip120c);
             MainStackView.Children.Add(SubCategoryChip);
 
             //Lead fields
             serviceNeeded1 = new Picker();
+            serviceNeeded1.SelectedIndexChanged += OnPickerSelection;
             MainStackView.Children.Add(serviceNeeded1);
 
             status_picker = new Picker();
+            status_picker.SelectedIndexChanged += StatusPickStateChanged;
             MainStackView.Children.Add(status_picker);
 
             TG_picker = new Picker();
+            TG_picker.SelectedIndexChanged += TGPickStateChanged;
             MainStackView.Children.Add(TG_picker);
 
             Completion_picker = new Picker();
+            Completion_picker.SelectedIndexChanged += CompletionPickStateChanged;
             MainStackView.Children.Add(Completion_picker);
 
             serviceNeeded = new Entry();
             MainStackView.Children.Add(serviceNeeded);
 
             LeadName = new Entry();
+            LeadName.Focused += OnNameFocused;
             MainStackView.Children.Add(LeadName);
 
             LeadEmail = new Entry();
@@ -213,6 +218,8 @@ namespace galbero.Leads
             MainStackView.Children.Add(LeadContactNo);
 
             comboBox = new SfComboBox();
+            comboBox.SelectionChanged += CityComboValue;
+            comboBox.Focused += OnComboFocused;
             MainStackView.Children.Add(comboBox);
 
             postCode = new Entry();
@@ -235,21 +242,24 @@ namespace galbero.Leads
 
             //Buttons
             SubmitLeads = new Button();
+            SubmitLeads.Clicked += OnAdd;
             MainStackView.Children.Add(SubmitLeads);
 
             CloseWindow = new Button();
+            CloseWindow.Clicked += OnClose;
             MainStackView.Children.Add(CloseWindow);
 
             Content = new ScrollView { Content = MainStackView };
         }
 
         /// <summary>
-        /// Adds the chip to the group's Items in call order, so the order of calls above sets the
-        /// display order of the chips.
+        /// Adds the chip, with its Clicked handler, to the group's Items in call order, so the order
+        /// of calls above sets the display order of the chips.
         /// </summary>
-        private static SfChip AddChip(SfChipGroup group)
+        private static SfChip AddChip(SfChipGroup group, EventHandler clicked)
         {
             var chip = new SfChip();
+            chip.Clicked += clicked;
             group.Items.Add(chip);
             return chip;
         }

@@ -4,6 +4,28 @@ namespace galbero.Leads {
     
     public partial class NewSales : global::Xamarin.Forms.ContentPage {
         
+        // NewSales.xaml is missing and nothing opens this page: its named elements are declared here,
+        // and InitializeComponent builds no view. __InitComponentRuntime is kept but not called, since it
+        // loads that missing XAML.
+        private global::Xamarin.Forms.StackLayout MainStackView;
+        private global::Xamarin.Forms.Label lblStat, lblSubCategory, lblCity, lblDetails, lblStat1;
+        private global::Xamarin.Forms.ActivityIndicator syncIndicator;
+        private global::Syncfusion.XForms.Buttons.SfChipGroup CategoryChip, SubCategoryChip;
+        private global::Syncfusion.XForms.Buttons.SfChip mchip0, mchip1, mchip2, mchip4, mchip3, mchip5, mchip6, mchip7, mchip8, mchip10, mchip9, mchip11, mchip12;
+        private global::Syncfusion.XForms.Buttons.SfChip chip00, chip01, chip02, chip10, chip11, chip12, chip13, chip14, chip20, chip21, chip22;
+        private global::Syncfusion.XForms.Buttons.SfChip chip30, chip31, chip32, chip33, chip34, chip35, chip36, chip37, chip38, chip39, chip310;
+        private global::Syncfusion.XForms.Buttons.SfChip chip40, chip41, chip42, chip50, chip51, chip52, chip53, chip54, chip60, chip61, chip62;
+        private global::Syncfusion.XForms.Buttons.SfChip chip70, chip71, chip72, chip80, chip81, chip82, chip83, chip84, chip85, chip86;
+        private global::Syncfusion.XForms.Buttons.SfChip chip90, chip91, chip100, chip101, chip102, chip103, chip110, chip111, chip112, chip113, chip120;
+        private global::Xamarin.Forms.Picker serviceNeeded1, status_picker, TG_picker, Completion_picker;
+        private global::Xamarin.Forms.Entry serviceNeeded, LeadName, LeadEmail, LeadContactNo, postCode, City;
+        private global::Syncfusion.XForms.ComboBox.SfComboBox comboBox;
+        private global::Xamarin.Forms.Editor leaddetails;
+        private global::Xamarin.Forms.Button SubmitLeads, CloseWindow;
+        
+        private void InitializeComponent() {
+        }
+        
         private void __InitComponentRuntime() {
             global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(NewSales));
             MainStackView = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.StackLayout>(this, "MainStackView");

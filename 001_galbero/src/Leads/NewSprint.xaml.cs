@@ -6,6 +6,7 @@ using galbero.Models;
 using galbero.Views;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
+using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.Cards;
 using Syncfusion.XForms.ComboBox;
 using Color = Xamarin.Forms.Color;
@@ -17,6 +18,28 @@ namespace galbero.Leads
 	{
 		galbero.Services.tblReferralsManager manager;
 		galbero.Services.Agent_azureManager deductionManager;
+		// NewSprint.xaml is missing and nothing opens this page, so its named elements are only
+		// declared (typed as NewSales.g.cs declares the same names) and InitializeComponent builds no view.
+		Label lblStat;
+		ActivityIndicator syncIndicator;
+		SfChipGroup CategoryChip;
+		SfChip mchip0, mchip1, mchip2, mchip4, mchip3, mchip5, mchip6, mchip7, mchip8, mchip10, mchip9, mchip11, mchip12;
+		Label lblSubCategory;
+		SfChipGroup SubCategoryChip;
+		SfChip chip00, chip01, chip02, chip10, chip11, chip12, chip13, chip14, chip20, chip21, chip22;
+		SfChip chip30, chip31, chip32, chip33, chip34, chip35, chip36, chip37, chip38, chip39, chip310;
+		SfChip chip40, chip41, chip42, chip50, chip51, chip52, chip53, chip54, chip60, chip61, chip62;
+		SfChip chip70, chip71, chip72, chip80, chip81, chip82, chip83, chip84, chip85, chip86;
+		SfChip chip90, chip91, chip100, chip101, chip102, chip103, chip110, chip111, chip112, chip113, chip120;
+		Picker serviceNeeded1;
+		Entry serviceNeeded;
+		SfComboBox comboBox;
+		Editor leaddetails;
+
+		void InitializeComponent()
+		{
+		}
+
 		/// <summary>
 		/// Reads its managers and writes Global, so anything that reads
 		/// Global.userserviceTypeselection after this page is built sees null until a service type
