@@ -181,7 +181,7 @@ namespace galbero
         public static string showCommand;
         public static string showDisplay;
         public static int siteperfte;
-        public static string skillSet;
+        public static string skillSet = "";
         public static ObservableCollection<tbloaspecialver> SpecialVer;
         public static string technologies;
         public static string tempbizcategory;
