@@ -525,6 +525,7 @@ namespace Xamarin.Forms.Platform.Android
                 case Editor editor: return editor.Placeholder;
                 case SearchBar search: return search.Placeholder;
                 case Picker picker: return picker.Title;
+                case Image image when image.Source is FileImageSource file: return file.File;
             }
             if (IsForms(element.GetType())) return null;
             var text = element.GetType().GetProperty("Text", BindingFlags.Instance | BindingFlags.Public);

@@ -1,0 +1,34 @@
+using System.IO;
+using System.Linq;
+
+namespace galbero.Tests
+{
+    /// <summary>
+    /// Starts the app through the Android head's launcher, as the start command does, types the
+    /// commands into its text screen and returns what the screen printed.
+    /// </summary>
+    static class Phone
+    {
+        public static readonly string[] LogIn = { "type entryUser agent@example.com", "type entryPassword agent123", "tap Log In" };
+
+        public static string Run(params string[] commands)
+        {
+            var output = new StringWriter();
+            var input = new StringReader(string.Join("\n", commands.Append("quit")) + "\n");
+            Android.App.Launcher.Run(input, output, typeof(galbero.Droid.MainActivity).Assembly);
+            return output.ToString();
+        }
+
+        public static string SignedIn(params string[] commands)
+        {
+            return Run(LogIn.Concat(commands).ToArray());
+        }
+
+        // What the screen showed after the last command.
+        public static string Last(string output)
+        {
+            var screens = output.Split("\n> ");
+            return screens[screens.Length - 2];
+        }
+    }
+}
