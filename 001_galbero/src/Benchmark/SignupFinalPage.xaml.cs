@@ -51,7 +51,7 @@ namespace galbero.Benchmark
             comboBox.ShowSuggestionsOnFocus = true;
         }
 
-        public void CityComboValue(object sender, EventArgs e)
+        public async void CityComboValue(object sender, EventArgs e)
         {
             try
             {
@@ -74,9 +74,16 @@ namespace galbero.Benchmark
                 Global.operatorName = Global.msData.ElementAt(comboBox.SelectedIndex).Ops.ToString().ToUpper();
                 Global.operatorCode = Global.msData.ElementAt(comboBox.SelectedIndex).Ops.ToString();
                 imgreference.Source = Global.operatorCode;
+                Global.OpsCode = Global.operatorCode;
                 comboBox.Text = "";
             }
 
+            // The benchmark rows are fetched for Global.OpsCode, so the picked operator's rows are
+            // fetched before the gauges are refilled, as on appearing.
+            Global.cdcCall = "maincall";
+            await cdcManager.GetTodoItemsAsync(true);
+            Global.cdcCall = "improvementcall";
+            await cdcchangeManager.GetTodoItemsAsync(true);
             CallBenchmark();
             // Clears the search text even when nothing was selected, after the gauges are
             // refreshed.

@@ -116,9 +116,9 @@ namespace galbero.LogIn
                         MainCardLayout.VisibleCardIndex = 0;
                     }
 
-                    if (MainCardLayout.VisibleCardIndex > Global.lMapData.Count)
+                    if (MainCardLayout.VisibleCardIndex >= Global.lMapData.Count)
                     {
-                        MainCardLayout.VisibleCardIndex = Global.lMapData.Count;
+                        MainCardLayout.VisibleCardIndex = Global.lMapData.Count - 1;
                     }
                     // Several globals take the same source field, such as Op for the project ID,
                     // owner, comment and completion. The next pages read whichever name they use.
@@ -174,8 +174,9 @@ namespace galbero.LogIn
         }
 
         /// <summary>
-        /// Runs on each swipe, so the globals always describe the card currently shown. It uses the
-        /// same field mapping and benchmark loading as the refresh.
+        /// Runs on each swipe, so the globals always describe the card currently shown, and shows
+        /// "Update Now" for that card. It uses the same field mapping and benchmark loading as the
+        /// refresh.
         /// </summary>
         private void MainCardLayout_VisibleCardIndexChanged(object sender, Syncfusion.XForms.Cards.VisibleCardIndexChangedEventArgs e)
         {
@@ -203,6 +204,7 @@ namespace galbero.LogIn
             Global.projectScope = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitydetails;
             Global.GlobalProjectID = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Id;
             Global.projectRating = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms.ToString();
+            ButtonUpdate.IsVisible = true;
             if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms == 1)
             {
                 Global.projectRating = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms.ToString();
