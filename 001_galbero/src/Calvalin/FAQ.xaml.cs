@@ -111,7 +111,7 @@ namespace galbero.Calvalin
 
             List<string> websites = new List<string>();
             websites.Add("Email");
-            websites.Add("MOAI NOC Sharepoint");
+            websites.Add("MOAI MS Pre Sales Sharepoint");
             websites.Add("Remote Login");
             websites.Add("Calvalin Play");
             websites.Add("Calvalin Templates");

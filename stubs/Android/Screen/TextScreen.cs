@@ -823,6 +823,19 @@ namespace Xamarin.Forms.Platform.Android
                         TapRow(row);
                         return;
                     }
+                case WebView web:
+                    {
+                        // A tap on a link to VALUE: Navigating first; unless cancelled the page
+                        // loads (Source, then Navigated), as the Android web view client does.
+                        if (value.Length == 0) { Error($"which link? pick {Label(item)} URL"); return; }
+                        var source = new UrlWebViewSource { Url = value };
+                        var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, value);
+                        ((IWebViewController)web).SendNavigating(navigating);
+                        if (navigating.Cancel) return;
+                        ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
+                        ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, value, WebNavigationResult.Success));
+                        return;
+                    }
             }
             Error($"{Label(item)} has nothing to pick from");
         }
