@@ -63,7 +63,7 @@ namespace galbero.LogIn
                 // guest's name, e-mail and phone use.
                 Description1 = Global.UserName;
                 Requester1 = Global.UserID;
-                Request =Global.contactNumber;
+                Request =Global.UserContact;
             }
             else
             {
