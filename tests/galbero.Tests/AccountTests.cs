@@ -143,5 +143,18 @@ namespace galbero.Tests
             var agent = Assert.Single(Agent_azureManager.DefaultManager.GetTodoItemsAsync(false).Result);
             Assert.Equal(new[] { name, "0499111222", "250" }, new[] { agent.Agent_name, agent.Agent_contact, agent.Agent_credit_total });
         }
+
+        [Fact]
+        public void ProfileClaimsCreditOpensThePaymentGatewayAndTheSubscription()
+        {
+            var screen = Phone.SignedIn("tap imgkanban", "pick listView Profile", "tap Get More Credit", "tap Claim My Credit", "answer Got it", "tap Manage My Subscription");
+
+            Assert.Contains("open: http://payg-gateway.example/", screen);
+            Assert.Contains("alert: \"Awesome\" \"Your Claim Request is submitted", screen);
+            Assert.Contains("== galbero.Profile.ProfilePreference", Phone.Last(screen));
+
+            Global.salesrequest = "agent@example.com";
+            Assert.Contains(tblsupportrequestManager.DefaultManager.GetTodoItemsAsync(false).Result, r => r.Heading == "Claim Credit");
+        }
     }
 }

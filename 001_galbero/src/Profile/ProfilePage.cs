@@ -294,11 +294,11 @@ namespace galbero.Profile
             PendingCreditText.IsEnabled = false;
             buttonStack.Children.Add(PendingCreditText);
 
-            var getMoreCredit = ProfileButton("Get More Credit", primary, Color.WhiteSmoke, false);
+            var getMoreCredit = ProfileButton("Get More Credit", primary, Color.WhiteSmoke, true);
             getMoreCredit.Clicked += OnManageProfileClicked;
             buttonStack.Children.Add(getMoreCredit);
 
-            var manageSubscription = ProfileButton("Manage My Subscription", primary, Color.WhiteSmoke, false);
+            var manageSubscription = ProfileButton("Manage My Subscription", primary, Color.WhiteSmoke, true);
             manageSubscription.Clicked += OnUpdatePrefrenceClick;
             buttonStack.Children.Add(manageSubscription);
 
@@ -306,7 +306,7 @@ namespace galbero.Profile
             updateInformation.Clicked += OnUpdateDetails;
             buttonStack.Children.Add(updateInformation);
 
-            ClaimCredit = ProfileButton("Claim My Credit", primary, Color.WhiteSmoke, false);
+            ClaimCredit = ProfileButton("Claim My Credit", primary, Color.WhiteSmoke, true);
             ClaimCredit.Clicked += OnClaimCredit;
             buttonStack.Children.Add(ClaimCredit);
 
