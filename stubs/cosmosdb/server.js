@@ -1,14 +1,44 @@
 // Stand-in for Azure Cosmos DB (SQL API account at https://localhost:8081/),
 // used by galbero's DocumentClient (NuGet Microsoft.Azure.DocumentDB.Core) on Linux.
 // It runs the real npm package @vercel/cosmosdb-server (in memory, no auth check),
-// adds the one thing that package lacks for this SDK (the query-plan reply), and
-// loads seed.json ({ "<db>": { "<collection>": [docs...] } }; top-level keys starting
+// adds the one thing that package lacks for this SDK (the query-plan reply), loads
+// the package's query parser with PEG.js's result cache (below), and loads seed.json
+// ({ "<db>": { "<collection>": [docs...] } }; top-level keys starting
 // with "_" are comments) at start.
 // Until the seed is loaded every outside request gets 503, so "answers 200" means ready.
 "use strict";
 const fs = require("fs");
 const path = require("path");
 const https = require("https");
+const Module = require("module");
+
+// The package's SQL parser (@zeit/cosmosdb-query, PEG.js output without its cache) takes time
+// exponential in the depth of nested parentheses, and the SDK puts every binary expression in
+// parentheses, so a WHERE of five or more conditions never comes back. Load the parser with the
+// cache PEG.js adds under --cache (each rule's result kept per input position for one parse):
+// the same grammar, the same results, in linear time.
+const parserPath = require.resolve("@zeit/cosmosdb-query/lib/parser");
+const parserSource = fs.readFileSync(parserPath, "utf8")
+  .replace(/^  function peg\$parse(\w+)\(\) \{$/gm, (line, rule) =>
+    `  function peg$parse${rule}() { return peg$cached("${rule}", peg$parse${rule}$uncached); }\n` +
+    `  function peg$parse${rule}$uncached() {`)
+  .replace("  function text() {", `  var peg$resultsCache = {};
+  function peg$cached(rule, parse) {
+    var key = peg$currPos + ":" + rule, cached = peg$resultsCache[key];
+    if (cached) { peg$currPos = cached.nextPos; return cached.result; }
+    var result = parse();
+    peg$resultsCache[key] = { nextPos: peg$currPos, result: result };
+    return result;
+  }
+
+  function text() {`);
+const parser = new Module(parserPath, module);
+parser.filename = parserPath;
+parser.paths = Module._nodeModulePaths(path.dirname(parserPath));
+parser._compile(parserSource, parserPath);
+parser.loaded = true;
+require.cache[parserPath] = parser;
+
 const { createHttpsServer } = require("@vercel/cosmosdb-server");
 
 const HOST = "127.0.0.1"; // the account reply then names https://127.0.0.1:8081/ (in the cert's SAN)

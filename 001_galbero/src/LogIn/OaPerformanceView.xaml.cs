@@ -431,6 +431,8 @@ namespace galbero.LogIn
                     Global.AccountAutomation = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Automation;
                     Global.AccountPerformance = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Netperformance;
                     Global.AccountProgress = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Oaprogress;
+                    Global.AccountArea = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Area;
+                    Global.AccountCompletion = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Completion;
 
                     status_comment.Text = Global.AccountProjectComment;
                 }
@@ -484,6 +486,8 @@ namespace galbero.LogIn
             Global.AccountAutomation = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Automation;
             Global.AccountPerformance = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Netperformance;
             Global.AccountProgress = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Oaprogress;
+            Global.AccountArea = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Area;
+            Global.AccountCompletion = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Completion;
 
             status_comment.Text = Global.AccountProjectComment;
         }
