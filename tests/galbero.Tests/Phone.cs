@@ -13,10 +13,21 @@ namespace galbero.Tests
 
         public static string Run(params string[] commands)
         {
-            var output = new StringWriter();
+            // Standard output too, as the start command shows it (the Notification Hubs stand-in prints there).
+            var text = new StringWriter();
+            var output = TextWriter.Synchronized(text);
+            var console = System.Console.Out;
             var input = new StringReader(string.Join("\n", commands.Append("quit")) + "\n");
-            Android.App.Launcher.Run(input, output, typeof(galbero.Droid.MainActivity).Assembly);
-            return output.ToString();
+            System.Console.SetOut(output);
+            try
+            {
+                Android.App.Launcher.Run(input, output, typeof(galbero.Droid.MainActivity).Assembly);
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+            return text.ToString();
         }
 
         public static string SignedIn(params string[] commands)

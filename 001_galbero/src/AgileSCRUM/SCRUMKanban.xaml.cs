@@ -179,9 +179,9 @@ namespace galbero.AgileSCRUM
         {
           
 
-            // The text is copied to Global before the entry is cleared below, because the push
-            // message reads Global.long_comment.
-            Global.long_comment = txtSearch.Text;
+            // The text is kept before the entry is cleared below, because the push message reads
+            // it; the refreshes in between load Global.long_comment from the first card.
+            string scrum = Global.long_comment = txtSearch.Text;
             Global.lead_email = Global.UserID;
             OnAdd();
             
@@ -196,7 +196,7 @@ namespace galbero.AgileSCRUM
             string namearray = Global.skillSet;
             string superapprover = namearray.Replace(" ", "");
             string approvers = superapprover.Replace("super,approver,", "");
-            await sendPush.Push("fcm", approvers, "New Scrum from " + Global.UserID + " - " + Global.long_comment);
+            await sendPush.Push("fcm", approvers, "New Scrum from " + Global.UserID + " - " + scrum);
 
 
         }

@@ -59,9 +59,6 @@ namespace galbero.Leads
             comboBox.AllowFiltering = true;
             comboBox.ShowDropDownHeaderView = true;
             comboBox.ShowSuggestionsOnFocus = true;
-            // The city picker starts hidden even though it is fully configured; something else
-            // must set IsVisible before the user can pick a city.
-            comboBox.IsVisible = false;
         }
 
         /// <summary>

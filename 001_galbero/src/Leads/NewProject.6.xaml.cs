@@ -235,6 +235,7 @@ namespace galbero.Leads
             MainStackView.Children.Add(lblDetails);
 
             leaddetails = new Editor();
+            leaddetails.Focused += OnEditorFocus;
             MainStackView.Children.Add(leaddetails);
 
             lblStat1 = new Label();
