@@ -86,6 +86,7 @@ namespace galbero
                 Global.UserReferBy = todoitems.ElementAt(0).ReferBy;
                 Global.UserID = todoitems.ElementAt(0).Agent_email;
                 Global.UserCity = todoitems.ElementAt(0).Agent_city;
+                Global.UserCountry = Global.cityList.Where(c => c.City == Global.UserCity).Select(c => c.Country).FirstOrDefault();
                 Global.UserPostCode = todoitems.ElementAt(0).Agent_postcode;
                 Global.CompanyName = todoitems.ElementAt(0).COMPANYName;
                 Global.CompanyStatus = todoitems.ElementAt(0).COMPANYStatus;

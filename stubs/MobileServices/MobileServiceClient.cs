@@ -93,6 +93,8 @@ namespace Microsoft.WindowsAzure.MobileServices
             var row = JObject.FromObject(instance);
             if (string.IsNullOrEmpty((string)row["id"]))
                 row["id"] = Guid.NewGuid().ToString("N");
+            // The backend stamps its system column createdAt on insert and keeps it on update.
+            row["createdAt"] = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
             lock (rows)
             {
                 if (rows.Any(r => (string)r["id"] == (string)row["id"]))
@@ -111,6 +113,7 @@ namespace Microsoft.WindowsAzure.MobileServices
                 var index = rows.FindIndex(r => (string)r["id"] == (string)row["id"]);
                 if (index < 0)
                     throw new MobileServiceInvalidOperationException("Not Found: no row has the id " + row["id"] + ".");
+                row["createdAt"] = rows[index]["createdAt"];
                 rows[index] = row;
             }
             return Task.CompletedTask;

@@ -1,14 +1,43 @@
 // Stand-in for Azure Cosmos DB (SQL API account at https://localhost:8081/),
 // used by galbero's DocumentClient (NuGet Microsoft.Azure.DocumentDB.Core) on Linux.
 // It runs the real npm package @vercel/cosmosdb-server (in memory, no auth check),
-// adds the one thing that package lacks for this SDK (the query-plan reply), and
-// loads seed.json ({ "<db>": { "<collection>": [docs...] } }; top-level keys starting
+// adds the one thing that package lacks for this SDK (the query-plan reply), gives its
+// SQL parser the result cache it was generated without (below), and loads seed.json ({ "<db>": { "<collection>": [docs...] } }; top-level keys starting
 // with "_" are comments) at start.
 // Until the seed is loaded every outside request gets 503, so "answers 200" means ready.
 "use strict";
 const fs = require("fs");
 const path = require("path");
 const https = require("https");
+
+// The package's SQL parser (@zeit/cosmosdb-query, made by pegjs without its `cache` option) takes
+// time exponential in the depth of nested parentheses. The SDK's LINQ puts each AND/OR in its own
+// pair, so a WHERE of five or six conditions took minutes (the service answers at once) and the
+// SDK gave up after its 60 s request timeout. Load that parser as pegjs writes it with `cache`:
+// each rule's result kept per input position for the one parse.
+(function loadCachedParser() {
+  const Module = require("module");
+  const file = require.resolve("@zeit/cosmosdb-query/lib/parser.js",
+    { paths: [path.dirname(require.resolve("@vercel/cosmosdb-server"))] });
+  let rules = 0;
+  const source = fs.readFileSync(file, "utf8")
+    .replace("function peg$parse(input, options) {", m => m + "\n  var peg$resultsCache = {};")
+    .replace(/(\n  function peg\$parse\w+\(\) \{\n    var [^;]*;\n)([\s\S]*?\n    return s0;\n  \})/g, (m, head, body) => {
+      const rule = rules++;
+      return head +
+        `    var key = peg$currPos * RULE_COUNT + ${rule}, cached = peg$resultsCache[key];\n` +
+        "    if (cached) { peg$currPos = cached.nextPos; return cached.result; }\n" +
+        body.replace(/\n    return s0;\n  \}$/, "\n    peg$resultsCache[key] = { nextPos: peg$currPos, result: s0 };\n    return s0;\n  }");
+    })
+    .replace(/RULE_COUNT/g, () => String(rules));
+  const parser = new Module(file, module);
+  parser.filename = file;
+  parser.paths = Module._nodeModulePaths(path.dirname(file));
+  parser._compile(source, file);
+  parser.loaded = true;
+  require.cache[file] = parser;
+})();
+
 const { createHttpsServer } = require("@vercel/cosmosdb-server");
 
 const HOST = "127.0.0.1"; // the account reply then names https://127.0.0.1:8081/ (in the cert's SAN)

@@ -265,6 +265,7 @@ namespace galbero.LogIn
             {
                 QuickTour.IsVisible = false;
                 SignUp.IsVisible = false;
+                await RefreshItems(true, true);
 
                 if (Global.IsBusiness =="yes")
             {

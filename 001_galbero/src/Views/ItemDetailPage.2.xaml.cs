@@ -176,6 +176,7 @@ namespace galbero.Views
             if (status_picker.SelectedIndex >= 0)
             {
                 credit_status.Text = (string)status_picker.ItemsSource[status_picker.SelectedIndex];
+                Global.credit_status = credit_status.Text;
             }
             else
             {

@@ -147,6 +147,9 @@ namespace Xamarin.Forms.Platform.Android
 
         void SettleAndPrint()
         {
+            // Pages shown by the command (a tab, a navigation push or pop) appear before the wait, so
+            // what their Appearing starts is waited for too.
+            SyncPages();
             _stuckOperations = Math.Min(_stuckOperations, _looper.Operations);
             _stuckRequests = Math.Min(_stuckRequests, HttpWatch.InFlight);
             bool settled = _looper.Settle(IsBusy, Quiet, Cap);
