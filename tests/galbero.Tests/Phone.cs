@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace galbero.Tests
 {
@@ -11,8 +14,21 @@ namespace galbero.Tests
     {
         public static readonly string[] LogIn = { "type entryUser agent@example.com", "type entryPassword agent123", "tap Log In" };
 
+        // Global as the app process starts with it: each run is a new start of the app.
+        static Dictionary<FieldInfo, object> freshGlobal;
+
+        [ModuleInitializer]
+        internal static void KeepFreshGlobal()
+        {
+            freshGlobal = typeof(Global).GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => f.GetValue(null));
+        }
+
         public static string Run(params string[] commands)
         {
+            foreach (var field in freshGlobal)
+                field.Key.SetValue(null, field.Value);
+            App.NotiSeq = 0;
+
             // Standard output too, as the start command shows it (the Notification Hubs stand-in prints there).
             var text = new StringWriter();
             var output = TextWriter.Synchronized(text);

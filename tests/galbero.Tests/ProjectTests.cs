@@ -12,21 +12,15 @@ namespace galbero.Tests
         [Fact]
         public async Task PlaybookUpdateNowStoresTheRecalculatedFunnelAndSendsIt()
         {
-            // the Notification Hubs stand-in prints what it sends on the console
-            var hub = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(hub);
-            string screen;
-            try { screen = Phone.SignedIn("tap SignUp", "swipe MainCardLayout 1", "tap Update Now"); }
-            finally { Console.SetOut(console); }
+            var screen = Phone.SignedIn("tap SignUp", "swipe MainCardLayout 1", "tap Update Now");
 
             var opened = screen.Split("\n> ").Single(s => s.StartsWith("tap SignUp"));
             Assert.Contains("== galbero.LogIn.ProjectUpdateView", opened);
             Assert.Contains("Label \"Spark NOC automation\"", opened);
             Assert.DoesNotContain("Docomo", opened);
             Assert.Contains("toast: Awesome! Your data updated", screen);
-            Assert.Contains("send fcm to (noc || automation)", hub.ToString());
-            Assert.Contains("TELSTRA :  Funnel information updated by agent@example.com", hub.ToString());
+            Assert.Contains("send fcm to (noc || automation)", screen);
+            Assert.Contains("TELSTRA :  Funnel information updated by agent@example.com", screen);
             Assert.DoesNotContain("crash:", screen);
 
             await tblmapdataManager.DefaultManager.GetTodoItemsAsync(false);
