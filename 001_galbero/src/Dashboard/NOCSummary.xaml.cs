@@ -220,41 +220,5 @@ namespace galbero.Dashboard
         /// Shows the activity indicator for the lifetime of a using block and keeps it visible for
         /// at least two seconds after it starts.
         /// </summary>
-        private class ActivityIndicatorScope : IDisposable
-        {
-            private bool showIndicator;
-            private ActivityIndicator indicator;
-            private Task indicatorDelay;
-
-            public ActivityIndicatorScope(ActivityIndicator indicator, bool showIndicator)
-            {
-                this.indicator = indicator;
-                this.showIndicator = showIndicator;
-
-                if (showIndicator)
-                {
-                    indicatorDelay = Task.Delay(2000);
-                    SetIndicatorActivity(true);
-                }
-                else
-                {
-                    indicatorDelay = Task.FromResult(0);
-                }
-            }
-
-            private void SetIndicatorActivity(bool isActive)
-            {
-                indicator.IsVisible = isActive;
-                indicator.IsRunning = isActive;
-            }
-
-            public void Dispose()
-            {
-                if (showIndicator)
-                {
-                    indicatorDelay.ContinueWith(t => SetIndicatorActivity(false), TaskScheduler.FromCurrentSynchronizationContext());
-                }
-            }
-        }
     }
 }

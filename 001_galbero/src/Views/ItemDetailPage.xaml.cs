@@ -566,43 +566,5 @@ namespace galbero.Views
             };
             await DeductCredit(itemcrm);
         }
-
-        class ActivityIndicatorScope : IDisposable
-        {
-            bool showIndicator;
-            ActivityIndicator indicator;
-            Task indicatorDelay;
-
-            public ActivityIndicatorScope(ActivityIndicator indicator, bool showIndicator)
-            {
-                this.indicator = indicator;
-                this.showIndicator = showIndicator;
-
-                if (showIndicator)
-                {
-                    // Shown for at least 2000 ms from here, so a fast fetch does not flicker it.
-                    indicatorDelay = Task.Delay(2000);
-                    SetIndicatorActivity(true);
-                }
-                else
-                {
-                    indicatorDelay = Task.FromResult(0);
-                }
-            }
-
-            void SetIndicatorActivity(bool isActive)
-            {
-                this.indicator.IsVisible = isActive;
-                this.indicator.IsRunning = isActive;
-            }
-
-            public void Dispose()
-            {
-                if (showIndicator)
-                {
-                    indicatorDelay.ContinueWith(t => SetIndicatorActivity(false), TaskScheduler.FromCurrentSynchronizationContext());
-                }
-            }
-        }
     }
 }
