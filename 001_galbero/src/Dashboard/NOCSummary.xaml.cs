@@ -215,10 +215,5 @@ namespace galbero.Dashboard
             // bar and must pop itself.
             await Navigation.PushModalAsync(new OaPerformanceView());
         }
-
-        /// <summary>
-        /// Shows the activity indicator for the lifetime of a using block and keeps it visible for
-        /// at least two seconds after it starts.
-        /// </summary>
     }
 }

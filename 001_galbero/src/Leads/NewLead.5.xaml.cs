@@ -542,10 +542,5 @@ namespace galbero.Leads
         {
             comboBox.Text = "";
         }
-
-        /// <summary>
-        /// Shows the given indicator for the length of a using block, and for at least two
-        /// seconds (the same nested helper as NewProject's and NewSales').
-        /// </summary>
     }
 }

@@ -621,10 +621,5 @@ namespace galbero.Leads
             this.IsVisible = false;
 
         }
-
-        /// <summary>
-        /// Shows the given indicator for the length of a using block, and for at least two
-        /// seconds (the same nested helper as NewProject's and NewSales').
-        /// </summary>
     }
 }
