@@ -1,4 +1,5 @@
 using galbero.Interface;
+using Android.App;
 
 [assembly: Xamarin.Forms.Dependency(typeof(galbero.Droid.Toast_Android))]
 
