@@ -254,9 +254,16 @@ namespace galbero.AgileKanban
             r.Totalassign = Global.totalassign;
             r.Bebefitcdc = Global.bebefitcdc; r.Descriptioncdc = Global.descriptioncdc; r.Actioncdc = Global.actioncdc; r.CreatedAt = Global.createdAt;
 
-            // The save is not awaited, so the push below can go out before or without a successful
-            // save.
-            AddItem(r);
+            // The save is awaited; if it fails, no push is sent.
+            try
+            {
+                await AddItem(r);
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<galbero.Interface.Toast>().Show("Update could not be saved. Please try again");
+                return;
+            }
 
             SendPush wsPush = new SendPush();
             // Spaces are removed before the prefix is stripped, so "super, approver, x" becomes
@@ -270,7 +277,7 @@ namespace galbero.AgileKanban
 
         async Task AddItem(tblReferrals itemupdate)
         {
-            manager.SaveTaskAsync(itemupdate);
+            await manager.SaveTaskAsync(itemupdate);
         }
 
         void performCRMRequest()
@@ -507,7 +514,7 @@ namespace galbero.AgileKanban
             // Non-digits are removed before parsing, so "45 %" becomes 45; an empty or over-long
             // result falls back to 0.
             funnelPredication.Text = RemoveNonNumeric(funnelPredication.Text);
-            funnelValue.Text = RemoveNonNumeric(funnelValue.Text);
+            funnelValue.Text = Regex.Replace(funnelValue.Text, "[^0-9.]+", "");
             int parsedValue;
             if (!int.TryParse(funnelPredication.Text, out parsedValue))
             {
@@ -536,8 +543,8 @@ namespace galbero.AgileKanban
             }
 
             Global.totalassign = parsedValue;
-            // The suffix is appended again after non-digits are removed, so an entry of "12.5" is
-            // saved as "125MUSD".
+            // The suffix is appended again after characters other than digits and the decimal
+            // point are removed, so an entry of "12.5" is saved as "12.5MUSD".
             Global.lead_email = funnelValue.Text.ToString() + "MUSD";
 
 
