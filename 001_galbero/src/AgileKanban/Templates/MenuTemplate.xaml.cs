@@ -10,20 +10,36 @@ namespace galbero.AgileKanban.Templates
     {
         private tblviewCustomerLeadManager manager;
         Services.tblReferralsManager updatemanager;
+        private bool isApplyingBinding;
         public MenuTemplate()
         {
             InitializeComponent();
             manager = tblviewCustomerLeadManager.DefaultManager;
             this.updatemanager = Services.tblReferralsManager.DefaultManager;
         }
+
+        protected override void OnBindingContextChanged()
+        {
+            isApplyingBinding = true;
+            try
+            {
+                base.OnBindingContextChanged();
+            }
+            finally
+            {
+                isApplyingBinding = false;
+            }
+        }
        
 
         /// <summary>
         /// Raised by the card's SfRating when its value changes, which also happens when the Rating
-        /// binding sets it, so a card can save without a user tap.
+        /// binding sets it; changes raised while the binding context is applied are ignored.
         /// </summary>
         private void SfRating_ValueChanged(object sender, Syncfusion.SfRating.XForms.ValueEventArgs e)
         {
+            if (isApplyingBinding)
+                return;
             // The cast to int drops any fraction; Precision is Standard, so only whole values
             // arrive.
             Global.totalassign = (int)e.Value;
