@@ -61,7 +61,7 @@ namespace galbero.AgileSCRUM
                         // Only the first 16 characters are parsed, as month/day/year and 24-hour
                         // time. Seconds and any suffix are ignored. A shorter string makes
                         // Substring throw.
-                        DateTime con_date = DateTime.ParseExact(Global.KanbanData.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", null);
+                        DateTime con_date = DateTime.ParseExact(Global.KanbanData.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture);
                         // The parsed time is compared with local now, so it is assumed to be local
                         // time.
                         DateTime currentDate = DateTime.Now;
