@@ -27,7 +27,7 @@ namespace galbero.AgileSCRUM.Templates
             ExistingDataUpdate();
         }
 
-        public void ExistingDataUpdate()
+        public async void ExistingDataUpdate()
         {
             // Every field comes from Global, so the saved record is whichever lead Global
             // currently holds, not this card's binding context.
@@ -54,13 +54,20 @@ namespace galbero.AgileSCRUM.Templates
                 IsDuplicate = Global.isDuplicate,
                 Totalassign = Global.totalassign
             };
-            AddItem(itemupdate);
+            await AddItem(itemupdate);
 
         }
 
         async Task AddItem(Models.tblReferrals itemupdate)
         {
-            manager.SaveTaskAsync(itemupdate);
+            try
+            {
+                await manager.SaveTaskAsync(itemupdate);
+            }
+            catch (Exception ex)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "OK");
+            }
         }
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
