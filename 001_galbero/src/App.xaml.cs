@@ -117,30 +117,30 @@ namespace galbero
                 App.IsUserLoggedIn = true;
                 Global.UserLoggedIn = "yes";
                 Application.Current.Properties["IsLoggedIn"] = true;
-                Application.Current.Properties.Add("UserID", Global.UserID);
-                Application.Current.Properties.Add("UserPassword", Global.UserPassword);
-                Application.Current.Properties.Add("UserCity", Global.UserCity);
-                Application.Current.Properties.Add("UserContact", Global.UserContact);
-                Application.Current.Properties.Add("UserPostCode", Global.UserPostCode);
-                Application.Current.Properties.Add("CompanyName", Global.CompanyName);
-                Application.Current.Properties.Add("CompanyTier", Global.CompanyTier);
-                Application.Current.Properties.Add("Agent_credit_total", Global.Agent_credit_total);
-                Application.Current.Properties.Add("ReferTotal", Global.ReferTotal);
-                Application.Current.Properties.Add("LeadTotal", Global.LeadTotal);
+                Application.Current.Properties["UserID"] = Global.UserID;
+                Application.Current.Properties["UserPassword"] = Global.UserPassword;
+                Application.Current.Properties["UserCity"] = Global.UserCity;
+                Application.Current.Properties["UserContact"] = Global.UserContact;
+                Application.Current.Properties["UserPostCode"] = Global.UserPostCode;
+                Application.Current.Properties["CompanyName"] = Global.CompanyName;
+                Application.Current.Properties["CompanyTier"] = Global.CompanyTier;
+                Application.Current.Properties["Agent_credit_total"] = Global.Agent_credit_total;
+                Application.Current.Properties["ReferTotal"] = Global.ReferTotal;
+                Application.Current.Properties["LeadTotal"] = Global.LeadTotal;
 
-                Application.Current.Properties.Add("operatingArea", Global.operatingArea);
-                Application.Current.Properties.Add("businesscat1", Global.Businesscat1);
-                Application.Current.Properties.Add("businesscat2", Global.Businesscat2);
-                Application.Current.Properties.Add("businesscat3", Global.Businesscat3);
-                Application.Current.Properties.Add("isBusiness", Global.IsBusiness);
-                Application.Current.Properties.Add("Agent_credit_pending", Global.Agent_credit_pending);
+                Application.Current.Properties["operatingArea"] = Global.operatingArea;
+                Application.Current.Properties["businesscat1"] = Global.Businesscat1;
+                Application.Current.Properties["businesscat2"] = Global.Businesscat2;
+                Application.Current.Properties["businesscat3"] = Global.Businesscat3;
+                Application.Current.Properties["isBusiness"] = Global.IsBusiness;
+                Application.Current.Properties["Agent_credit_pending"] = Global.Agent_credit_pending;
 
-                Application.Current.Properties.Add("aboutYou", Global.aboutYou);
-                Application.Current.Properties.Add("skillSet", Global.skillSet);
+                Application.Current.Properties["aboutYou"] = Global.aboutYou;
+                Application.Current.Properties["skillSet"] = Global.skillSet;
 
-                Application.Current.Properties.Add("accountname", Global.accountName);
-                Application.Current.Properties.Add("accountno", Global.accountNumber);
-                Application.Current.Properties.Add("accountbsb", Global.accountBSB);
+                Application.Current.Properties["accountname"] = Global.accountName;
+                Application.Current.Properties["accountno"] = Global.accountNumber;
+                Application.Current.Properties["accountbsb"] = Global.accountBSB;
 
                 //Save application level settings
                 await Application.Current.SavePropertiesAsync();
