@@ -184,13 +184,13 @@ namespace galbero.Benchmark
             }
             else
             {
-                // Each numeric entry keeps its digits only, so "1,200" becomes "1200", and a
-                // decimal such as "2.5" for Opex becomes "25".
+                // Each numeric entry keeps its digits only, so "1,200" becomes "1200"; Opex also
+                // keeps its decimal point, so a decimal such as "2.5" stays "2.5".
                 Global.physicalsites = RemoveNonNumeric(physicalsite.Text);
                 Global.logicalsites = RemoveNonNumeric(logicalsites.Text);
                 Global.nochc = RemoveNonNumeric(nochc.Text);
                 Global.fieldhc = RemoveNonNumeric(fieldhc.Text);
-                Global.opex = RemoveNonNumeric(opex.Text);
+                Global.opex = Regex.Replace(opex.Text ?? string.Empty, @"[^0-9.]+", "");
                 Global.ticketvolume = RemoveNonNumeric(ticketvolume.Text);
                 // Technologies is stored as typed because it holds a free-text list such as "2G,
                 // 4G".
