@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using galbero.Services;
 using galbero.Models;
@@ -19,6 +20,7 @@ namespace galbero.Dashboard
         tbloaautomationalarmManager alarmactionManager;
         tblalarmvsttManager alarmttManager;
         tblCityManager cityManager;
+        private readonly SemaphoreSlim reloadLock = new SemaphoreSlim(1, 1);
         public Automation()
         {
             InitializeComponent();
@@ -44,11 +46,25 @@ namespace galbero.Dashboard
         {
             base.OnAppearing();
 
+              await reloadLock.WaitAsync();
+              try
+              {
+              chart.Series.Clear();
+              chart3.Series.Clear();
+              chart2.Series.Clear();
+              chart4.Series.Clear();
+              chart5.Series.Clear();
+
               await ChartRefreshItems(true, true);
               await AutoImpRefreshItems(true, true);
               await alarmactionRefreshItems(true, true);
               await findTTRefreshItems(true, true);
               await findWORefreshItems(true, true);
+              }
+              finally
+              {
+                  reloadLock.Release();
+              }
 
         }
         public async void CityComboValue(Object sender, EventArgs e)
@@ -71,6 +87,9 @@ namespace galbero.Dashboard
                 Global.operatorCode = "global";
             }
 
+            await reloadLock.WaitAsync();
+            try
+            {
             // Reset graphs
             chart.Series.Clear();
             chart3.Series.Clear();
@@ -83,6 +102,11 @@ namespace galbero.Dashboard
             await alarmactionRefreshItems(true, true);
             await findTTRefreshItems(true, true);
             await findWORefreshItems(true, true);
+            }
+            finally
+            {
+                reloadLock.Release();
+            }
         }
         private async void GetCities()
         {
@@ -371,9 +395,9 @@ namespace galbero.Dashboard
         void BCallBrowserClicked(Object sender, EventArgs e)
         {
             Device.OpenUri(new System.Uri("https://youtu.be/ylyQPR-L_38"));
-            // The page is hidden after opening the external video. Returning from the browser
-            // shows a blank page.
-            this.IsVisible = false;
+            // The page stays visible after opening the external video, so returning from the
+            // browser shows its content.
+            this.IsVisible = true;
 
         }
 
