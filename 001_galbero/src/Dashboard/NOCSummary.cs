@@ -92,6 +92,8 @@ namespace galbero.Dashboard
         /// </summary>
         private async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (!(e.SelectedItem is string))
+                return;
             if (e.SelectedItem.ToString() == "Show Sunburst")
             {
                 await Navigation.PushModalAsync(new nocsunburst());
@@ -185,6 +187,7 @@ namespace galbero.Dashboard
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            this.IsVisible = true;
 
             await ChartRefreshItems(true, true);
             // The segmented control stays disabled from construction until the first refresh
