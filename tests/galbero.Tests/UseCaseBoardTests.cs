@@ -49,6 +49,18 @@ namespace galbero.Tests
         }
 
         [Fact]
+        public async Task UseCaseWithoutDetailsIsSaved()
+        {
+            var before = (await CardsOf("3000")).Length;
+
+            var screen = Phone.SignedIn(AddUseCase.Concat(new[] { "tap mchip1", "tap chip12", "pick comboBox Melbourne", "tap Submit" }).ToArray());
+
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("lblStat Label \"Awesome! Submit another prospect or go back!\"", screen);
+            Assert.Equal(before + 1, (await CardsOf("3000")).Length);
+        }
+
+        [Fact]
         public async Task UseCaseWithItsOperatorClearedIsRefused()
         {
             var details = Unique("Robotic ticket closing");

@@ -329,7 +329,7 @@ namespace galbero.Leads
             // Within one pass a later matching row overwrites an earlier one, so the last match in
             // list order decides oprCount and catCount. The third test runs after the second and
             // takes precedence over it for the same row.
-            for (int i = 0; i < Global.PredictionData.Count; i++)
+            for (int i = 0; Global.PredictionData != null && i < Global.PredictionData.Count; i++)
             {
                 if ((Global.PredictionData.ElementAt(i).Postcode == Global.operatorCode)
                     && (Global.PredictionData.ElementAt(i).Sourcename == "OPCO"))
@@ -337,13 +337,13 @@ namespace galbero.Leads
 
                 // Matching is a substring test of the whole lead text inside the row's Heading. A
                 // long description seldom matches, while a very short one matches many headings.
-                if (Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(leaddetails.Text.ToLower()) >= 0)
+                if (!string.IsNullOrEmpty(leaddetails.Text) && Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(leaddetails.Text.ToLower()) >= 0)
                   catCount = Global.PredictionData.ElementAt(i).Totalassign;
 
-                // Only Heading is lowercased here, so a category or subcategory holding capitals
-                // never matches. An empty subcategory gives IndexOf 0 and matches every row.
-                if((Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(Global.service_category) >=0) ||
-                    (Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(Global.service_subcategory) >= 0))
+                // Heading, category and subcategory are all lowercased before matching. An empty
+                // category or subcategory matches no row.
+                if((!string.IsNullOrEmpty(Global.service_category) && Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(Global.service_category.ToLower()) >=0) ||
+                    (!string.IsNullOrEmpty(Global.service_subcategory) && Global.PredictionData.ElementAt(i).Heading.ToLower().IndexOf(Global.service_subcategory.ToLower()) >= 0))
                     catCount = Global.PredictionData.ElementAt(i).Totalassign;
 
             }
@@ -363,6 +363,7 @@ namespace galbero.Leads
                 Global.service_subcategory = "CDC Basepack";
                 serviceNeeded.Text = Global.service_category;
             }
+            leaddetails.Text = leaddetails.Text ?? string.Empty;
             string _lineOne;
             // The Heading keeps the first 99 characters when the text is longer than 100. Text of
             // exactly 100 characters is kept whole.
