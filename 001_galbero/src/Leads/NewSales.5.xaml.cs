@@ -262,7 +262,7 @@ namespace galbero.Leads
             }
             else
             {
-                return false;
+                return true;
             }
         }
 
