@@ -271,7 +271,7 @@ namespace galbero.Leads
         }
 
         /// <summary>
-        /// An empty value passes only when IsRequired is false. A required value passes when it has
+        /// An empty value passes only when IsRequired is false. A non-empty value passes when it has
         /// at least 3 digits, counted after non-digits are stripped.
         /// </summary>
         public static bool ValidatePostCode(string phone, bool IsRequired)
@@ -298,7 +298,7 @@ namespace galbero.Leads
 
             }
 
-            return false;
+            return justNumbers.Length >= 3;
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace galbero.Leads
 
             }
 
-            return false;
+            return justNumbers.Length >= 8;
         }
 
         public static string RemoveNonNumeric(string phone)
@@ -340,7 +340,7 @@ namespace galbero.Leads
            return Regex.Replace(phone, @"[^0-9]+", "");
         }
 
-        public void OnAdd(object sender, EventArgs e)
+        public async void OnAdd(object sender, EventArgs e)
         {
 
             // The chosen category overwrites whatever the service field held before.
@@ -412,7 +412,7 @@ namespace galbero.Leads
                 using (new ActivityIndicatorScope(syncIndicator, true))
                 {
                     // The indicator is shown only around the call to AddItem.
-                    AddItem(item);
+                    await AddItem(item);
                 }
                 // PushNow builds its message from leaddetails.Text before its first await, so it
                 // captures the details before line 390 clears them.
