@@ -90,8 +90,8 @@ namespace galbero.LogIn
                 counterGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
                 // Column indexes 0 to 2 must stay within the three column definitions above; a
                 // higher index would add an implicit column outside the even split.
-                counterGrid.Children.Add(CreateCounterColumn(0, "nps", "Defend"));
-                counterGrid.Children.Add(CreateCounterColumn(1, "mttr", "Farm"));
+                counterGrid.Children.Add(CreateCounterColumn(0, "mttr", "Defend"));
+                counterGrid.Children.Add(CreateCounterColumn(1, "nps", "Farm"));
                 counterGrid.Children.Add(CreateCounterColumn(2, "cdci", "Hunt"));
                 counters.Children.Add(counterGrid);
                 counters.Children.Add(new BoxView
