@@ -307,6 +307,15 @@ namespace galbero.LogIn
             Global.operatingArea = Eoperatingarea.Text;
             Global.CompanyTier = "Pay As You Go";
 
+            if (!Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
+            {
+                DependencyService.Get<Toast>().Show("One little but important thing missing!");
+                this.ButtonSignUp.IsEnabled = true;
+                this.lblText.Text = "Please sign up";
+                this.ButtonSignUp.Text = "Sign Up";
+                return;
+            }
+
             lblText.FontSize = 20;
             DependencyService.Get<Toast>().Show("Saving your profile on CDC Playbook");
             lblText.IsVisible = false;
