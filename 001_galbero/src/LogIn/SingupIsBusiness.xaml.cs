@@ -13,13 +13,15 @@ namespace galbero.LogIn
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SingupIsBusiness : ContentPage
     {
+        private bool firstAppearance = true;
+
         public SingupIsBusiness()
         {
             InitializeComponent();
         }
 
         /// <summary>
-        /// Every time the page appears it hides itself, stores business-owner defaults in Global
+        /// The first time the page appears it hides itself, stores business-owner defaults in Global
         /// and opens SignupFinalPage modally, so the choice buttons are only seen if that flow
         /// returns here.
         /// </summary>
@@ -38,15 +40,23 @@ namespace galbero.LogIn
                 box4.WidthRequest = this.Width / 8;
             }
 
-            this.IsVisible = false;
-            // These defaults are written on every appearance, so an earlier agent choice is
-            // replaced by the business values.
-            Global.IsBusiness = "yes";
-            Global.Businesscat1 = "Type Expertise Area";
-            Global.Businesscat2 = "Type Expertise Area";
-            Global.skillSet = "Type Skill Area";
+            if (firstAppearance)
+            {
+                firstAppearance = false;
+                this.IsVisible = false;
+                // These defaults are written on the first appearance only, so a later agent choice
+                // is kept.
+                Global.IsBusiness = "yes";
+                Global.Businesscat1 = "Type Expertise Area";
+                Global.Businesscat2 = "Type Expertise Area";
+                Global.skillSet = "Type Skill Area";
 
-            await Navigation.PushModalAsync(new SignupFinalPage());
+                await Navigation.PushModalAsync(new SignupFinalPage());
+            }
+            else
+            {
+                this.IsVisible = true;
+            }
 
         }
 
