@@ -90,9 +90,17 @@ namespace galbero.LogIn
 
             // The indicator is shown for the save only. If the save throws, Dispose still
             // schedules hiding it.
-            using (new ActivityIndicatorScope(syncIndicator, true))
+            try
             {
-                await AddsupportRequest(itemupdate);//Execute Database entry
+                using (new ActivityIndicatorScope(syncIndicator, true))
+                {
+                    await AddsupportRequest(itemupdate);//Execute Database entry
+                }
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Something went wrong", "We couldn't submit your support request. Please try again.", "Got it");
+                return;
             }
 
             await DisplayAlert("Your Support Request Submitted", "Thanks for your support request. We'll get back to you as soon as possible", "Got it");
