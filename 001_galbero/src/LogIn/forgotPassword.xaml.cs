@@ -18,7 +18,7 @@ namespace galbero.LogIn
             supportManager = tblsupportrequestManager.DefaultManager;
         }
 
-        async void performSupportRequest()
+        async Task performSupportRequest()
         {
             var tblsupportrequestview = new tblsupportrequest()
             {
@@ -43,10 +43,17 @@ namespace galbero.LogIn
                 return;
             }
 
-            // Not awaited: the thank-you alert and navigation run without waiting for the save, so
-            // they appear even if saving the ticket fails, and an exception from the save is not
-            // surfaced here.
-            performSupportRequest();
+            // The save is awaited: the thank-you alert and navigation run only after the ticket
+            // has been saved, and a failed save is reported to the user instead.
+            try
+            {
+                await performSupportRequest();
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<Toast>().Show("Request could not be sent. Please try again.");
+                return;
+            }
             await DisplayAlert("Password Reset Request", "Thanks for your request. Please check your mailbox", "Got it");
   
             await Navigation.PushModalAsync(new Welcome());
