@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using Xamarin.Forms.Internals;
 
@@ -33,7 +34,7 @@ namespace galbero.MellaFen
                         // Parses only the first 16 characters as "MM/dd/yyyy HH:mm", so seconds
                         // and anything after are ignored; a shorter or differently shaped
                         // UpdatedAt throws and falls back to CreatedAt.
-                        var postdate = DateTime.ParseExact(Global.salesdata.ElementAt(i).UpdatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", null);
+                        var postdate = DateTime.ParseExact(Global.salesdata.ElementAt(i).UpdatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", CultureInfo.InvariantCulture);
                         var currenttime = DateTime.Now;
                         // Both times are local with no zone conversion, so a future post date
                         // gives negative days and hours, which fall into the "Today" branch.
@@ -48,7 +49,7 @@ namespace galbero.MellaFen
                     {
                         // Runs when UpdatedAt is missing or unparseable; an exception here is not
                         // caught and stops building the whole collection.
-                        var postdate = DateTime.ParseExact(Global.salesdata.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", null);
+                        var postdate = DateTime.ParseExact(Global.salesdata.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", CultureInfo.InvariantCulture);
                         var currenttime = DateTime.Now;
                         //first calculate days ago
                         TimeSpan timeDifference = currenttime - postdate;
