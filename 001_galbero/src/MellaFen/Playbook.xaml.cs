@@ -179,7 +179,7 @@ namespace galbero.MellaFen
             };
             await AddsupportRequest(item1);
             // The requester ID is reset after the save completes.
-            Global.salesrequesterID = "nohting";
+            Global.salesrequesterID = "nothing";
         }
 
         async Task AddsupportRequest(tblsupportrequest itemupdate)
@@ -329,6 +329,10 @@ namespace galbero.MellaFen
         /// </summary>
         private void MainCardLayout_VisibleCardIndexChanged(object sender, Syncfusion.XForms.Cards.VisibleCardIndexChangedEventArgs e)
         {
+            if (Global.ProjectPerformanceData.Count == 0)
+            {
+                return;
+            }
 
 
             if (MainCardLayout.VisibleCardIndex < 0)
@@ -370,7 +374,7 @@ namespace galbero.MellaFen
         /// </summary>
         private void SfSwitch_StateChanged(object sender, Syncfusion.XForms.Buttons.SwitchStateChangedEventArgs e)
         {
-            if (Global.salesrequesterID == "nohting")
+            if (Global.salesrequesterID == "nothing")
             {
                 var msgs = "To update, tap on the card first";
                 DependencyService.Get<Toast>().Show(msgs);
