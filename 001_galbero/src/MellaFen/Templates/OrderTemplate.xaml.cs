@@ -64,7 +64,14 @@ namespace galbero.MellaFen.Templates
 
         private async Task AddItem(tblReferrals itemupdate)
         {
-            manager.SaveTaskAsync(itemupdate);
+            try
+            {
+                await manager.SaveTaskAsync(itemupdate);
+            }
+            catch (Exception ex)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", "The rating could not be saved: " + ex.Message, "OK");
+            }
         }
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
