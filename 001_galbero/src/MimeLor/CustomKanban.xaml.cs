@@ -101,6 +101,7 @@ namespace galbero.MimeLor
         }
         private async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (!(e.SelectedItem is string)) return;
             if (e.SelectedItem.ToString() == "Add New Sprint Card")
             {
                 await Navigation.PushModalAsync(new galbero.Leads.NewSprint());
@@ -265,6 +266,7 @@ namespace galbero.MimeLor
             // The card ID doubles as a position in Global.KanbanData: ElementAt((int)ID) reads the
             // row at that index, so IDs must stay equal to each card's position in that list. The
             // cast drops any fraction, so an ID of 3.0 reads index 3.
+            if (Global.KanbanData == null) return;
             double obj = (e.Data as CustomKanbanModel).ID;
             Global.agent_name = Global.KanbanData.ElementAt((int)obj).Agent_name;
             Global.leadSourceName = Global.KanbanData.ElementAt((int)obj).Sourcename;
@@ -345,6 +347,7 @@ namespace galbero.MimeLor
         {
             // Loads every field of the dragged card's row into the globals, including its current
             // stage, so later saves start from the stored values.
+            if (Global.KanbanData == null) return;
             double obj = (e.Data as CustomKanbanModel).ID;
             Global.agent_name = Global.KanbanData.ElementAt((int)obj).Agent_name;
             Global.leadSourceName = Global.KanbanData.ElementAt((int)obj).Sourcename;
@@ -379,6 +382,7 @@ namespace galbero.MimeLor
             {
                 e.Cancel = true;
             }
+            if (Global.KanbanData == null) return;
             double obj = (e.Data as CustomKanbanModel).ID;
             Global.agent_name = Global.KanbanData.ElementAt((int)obj).Agent_name;
             Global.leadSourceName = Global.KanbanData.ElementAt((int)obj).Sourcename;
@@ -425,6 +429,7 @@ namespace galbero.MimeLor
         /// </summary>
         void Kanban_ItemTapped(object sender, KanbanTappedEventArgs e)
         {
+                if (Global.KanbanData == null) return;
                 double obj = (e.Data as CustomKanbanModel).ID;
                 Global.agent_name = Global.KanbanData.ElementAt((int)obj).Agent_name;
                 Global.leadSourceName = Global.KanbanData.ElementAt((int)obj).Sourcename;
