@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using Syncfusion.SfKanban.XForms;
 using Xamarin.Forms.Internals;
@@ -39,10 +40,10 @@ namespace galbero.MimeLor
                     try
                     {
                         // Substring throws when CreatedAt is null or shorter than 16 characters,
-                        // so the card then shows "No new update". A null provider parses with the
-                        // current culture. For example, "03/14/2024 09:30:00" is cut to
+                        // so the card then shows "No new update". The invariant culture is used
+                        // for parsing. For example, "03/14/2024 09:30:00" is cut to
                         // "03/14/2024 09:30".
-                        DateTime dt = DateTime.ParseExact(Global.KanbanData.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", null);
+                        DateTime dt = DateTime.ParseExact(Global.KanbanData.ElementAt(i).CreatedAt.Substring(0, 16), "MM/dd/yyyy HH:mm", CultureInfo.InvariantCulture);
                         // Days drops partial days, so 47 hours counts as 1 and shows "Submitted
                         // yesterday".
                         int diffInDays = (DateTime.Now - dt).Days;
