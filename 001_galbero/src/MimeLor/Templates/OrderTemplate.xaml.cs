@@ -69,8 +69,15 @@ namespace galbero.MimeLor.Templates
         async Task AddItem(tblReferrals itemupdate)
         {
             
-            // The save is not awaited, so a failure here is not seen by the caller.
-            manager.SaveTaskAsync(itemupdate);
+            // The save is awaited here and a failure is shown to the user.
+            try
+            {
+                await manager.SaveTaskAsync(itemupdate);
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<Interface.Toast>().Show("Could not save the rating");
+            }
 
            
         }
