@@ -499,6 +499,7 @@ namespace galbero.Models
 
             catch (Exception)
             {
+                throw;
             }
 
         }
