@@ -133,6 +133,7 @@ namespace galbero.Tests
             Assert.Contains("Ecredittotal Label \"$250\"", screen);
             Assert.Contains("Eleadtotal Label \"7\"", screen);
             Assert.Contains("Erefertotal Label \"3\"", screen);
+            Assert.Contains("PendingCreditText Button \"Pending Credit $0\"", screen);
             Assert.Contains("toast: Your awesome data updated!", screen);
             Assert.Contains("== galbero.LogInPage ==", Phone.Last(screen));
             Assert.False(App.IsUserLoggedIn);
@@ -149,7 +150,7 @@ namespace galbero.Tests
         {
             var screen = Phone.SignedIn("tap imgkanban", "pick listView Profile", "tap Get More Credit", "tap Claim My Credit", "answer Got it", "tap Manage My Subscription");
 
-            Assert.Contains("open: http://payg-gateway.example/", screen);
+            Assert.Contains("open: https://payg-gateway.example/", screen);
             Assert.Contains("alert: \"Awesome\" \"Your Claim Request is submitted", screen);
             Assert.Contains("== galbero.Profile.ProfilePreference", Phone.Last(screen));
 

@@ -125,7 +125,7 @@ namespace galbero.Profile
 			}
 			else 
 			{
-                Device.OpenUri(new Uri("http://payg-gateway.example/"));
+                Device.OpenUri(new Uri("https://payg-gateway.example/"));
 			}
 		}
 		public async void OnLogoutClicked(object sender,EventArgs e) 
@@ -154,6 +154,7 @@ namespace galbero.Profile
 			}
 			else
 			{
+				IsVisible = true;
 				WholeBody.IsVisible = false;
                 if (Global.UserRefreshNeededIndex)
                 {
@@ -175,8 +176,8 @@ namespace galbero.Profile
 					Eleadtotal.Text = Global.LeadTotal;
 					Ecredittotal.Text = "$" + Global.Agent_credit_total;
 					lblTier.Text = Global.CompanyTier;
-					PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 					PendingCreditText.Text = Global.agent_name;
+					PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 				}
 				WholeBody.IsVisible = true;
 			}
@@ -259,8 +260,8 @@ namespace galbero.Profile
 			Eleadtotal.Text = Global.LeadTotal;
 			Ecredittotal.Text = "$" + Global.Agent_credit_total;
 			lblTier.Text = Global.CompanyTier;
-			PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 			PendingCreditText.Text= PendingCreditText.Text=Global.agent_name;
+			PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 			
 			int creditnum = 0;
 			int outnum = 0;
