@@ -181,7 +181,7 @@ namespace galbero.Profile
         public async void OnUpdateRequest(object sender, EventArgs e)
         {
 
-            if (Eservicecat.Text.ToLower().IndexOf("select") >= 0)
+            if ((Eservicecat.Text ?? "").ToLower().IndexOf("select") >= 0)
             {
                 Eservicecat.Text = Global.Businesscat1;
             }
@@ -233,6 +233,20 @@ namespace galbero.Profile
             DependencyService.Get<Toast>().Show("Your awesome data updated!");
             lblText.Text = "Your awesome data updated!";
             Global.UserRefreshNeededIndex = true;
+
+            Global.UserName = Ename.Text;
+            Global.UserPassword = Epassword.Text;
+            Global.UserContact = Ephoneno.Text;
+            Global.UserPostCode = Epostcode.Text;
+            Global.UserCity = Ecity.Text;
+            Global.CompanyName = Ecompanyname.Text;
+            Global.Businesscat1 = Eservicecat.Text;
+            Global.operatingArea = Eoperatingarea.Text;
+            Global.aboutYou = aboutYou.Text;
+            Global.skillSet = Eskill.Text;
+            Global.accountNumber = AccountNumber.Text;
+            Global.accountBSB = AccountBSB.Text;
+            Global.accountName = AccountName.Text;
 
             try
             {
