@@ -82,7 +82,7 @@ namespace galbero.Services
             catch (Exception ex)
             {
                 docClient = null;
-                return false;
+                throw;
             }
             return true;
         }
@@ -113,9 +113,11 @@ namespace galbero.Services
             }
             catch (MobileServiceInvalidOperationException msioe)
             {
+                throw;
             }
             catch (System.Exception e)
             {
+                throw;
             }
 
             return null;
@@ -142,6 +144,7 @@ namespace galbero.Services
             }
             catch (System.Exception e)
             {
+                throw;
             }
         }
     }
