@@ -134,7 +134,7 @@ namespace galbero.Services
 
 
             }
-            return null;
+            return new ObservableCollection<tblProperties>();
         }
 
 
@@ -168,7 +168,7 @@ namespace galbero.Services
             }
             catch (Exception e)
             {
-
+                throw;
             }
 
 
