@@ -192,7 +192,7 @@ namespace galbero.Services
             }
             catch (Exception e)
             {
-
+                throw;
             }
 
 
