@@ -95,6 +95,7 @@ namespace galbero.Services
             }
             catch (Exception e)
             {
+                throw;
 
 
             }
