@@ -90,6 +90,7 @@ namespace galbero.Services
             }
             catch (System.Exception e)
             {
+                throw;
             }
         }
     }
