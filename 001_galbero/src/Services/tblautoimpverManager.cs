@@ -137,7 +137,13 @@ namespace galbero.Services
                 }
                 else
                 {
-                    await todoTable.UpdateAsync(item);
+                    try
+                    {
+                        await todoTable.UpdateAsync(item);
+                    }
+                    catch (MobileServiceInvalidOperationException)
+                    {
+                    }
 
                     if (!await Initialize())
                         return;
@@ -147,6 +153,7 @@ namespace galbero.Services
             }
             catch (System.Exception e)
             {
+                throw;
             }
         }
 
