@@ -89,6 +89,7 @@ namespace galbero.Services
             }
             catch (System.Exception e)
             {
+                throw;
             }
         }
     }
