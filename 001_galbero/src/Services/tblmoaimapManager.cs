@@ -115,7 +115,7 @@ namespace galbero.Services
                 if (item.Id == null)
                 {
                     if (!await Initialize())
-                        return;
+                        throw new InvalidOperationException("Unable to initialize the document client.");
 
                     await docClient.CreateDocumentAsync(
                   UriFactory.CreateDocumentCollectionUri(databaseName, collectionName), item);
@@ -124,13 +124,14 @@ namespace galbero.Services
                 else
                 {
                     if (!await Initialize())
-                        return;
+                        throw new InvalidOperationException("Unable to initialize the document client.");
                     var documentUri = UriFactory.CreateDocumentUri(databaseName, collectionName, item.Id);
                     await docClient.ReplaceDocumentAsync(documentUri, item);
                 }
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }
