@@ -134,6 +134,7 @@ namespace galbero.Services
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }
