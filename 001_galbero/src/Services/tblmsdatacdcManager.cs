@@ -154,6 +154,7 @@ namespace galbero.Services
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }
