@@ -149,7 +149,7 @@ namespace galbero.Services
 
                     var todoQuery = docClient.CreateDocumentQuery<tbloaPerformance>(
                         UriFactory.CreateDocumentCollectionUri(databaseName, collectionName), new FeedOptions { MaxItemCount = -1, EnableCrossPartitionQuery = true }).Where(
-                        tbloaPerformance => (tbloaPerformance.Customercode.ToLower() == Global.AccountProjectAll ||
+                        tbloaPerformance => (tbloaPerformance.Customercode.ToLower() == Global.AccountProjectAll.ToLower() ||
                                              tbloaPerformance.Area.ToLower().IndexOf(Global.AccountProjectAll.ToLower()) >= 0 ||
                                              tbloaPerformance.Customer.ToLower().IndexOf(Global.AccountProjectAll.ToLower()) >= 0 ||
                                              tbloaPerformance.Projectcomment.ToLower().IndexOf(Global.AccountProjectAll.ToLower()) >= 0) &&
