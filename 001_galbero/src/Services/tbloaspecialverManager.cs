@@ -169,6 +169,7 @@ namespace galbero.Services
             catch (Exception ex)
             {
                 Debug.WriteLine(@"ERROR {0}", ex.Message);
+                throw;
             }
         }
     }
