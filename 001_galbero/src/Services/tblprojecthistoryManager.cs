@@ -158,6 +158,7 @@ namespace galbero.Services
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
