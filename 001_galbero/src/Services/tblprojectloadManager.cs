@@ -180,6 +180,7 @@ namespace galbero.Services
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
