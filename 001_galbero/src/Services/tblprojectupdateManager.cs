@@ -195,6 +195,7 @@ namespace galbero.Services
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
