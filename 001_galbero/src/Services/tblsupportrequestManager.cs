@@ -135,7 +135,7 @@ namespace galbero.Services
 
 
             }
-            return null;
+            return new ObservableCollection<tblsupportrequest>();
         }
 
 
@@ -171,7 +171,7 @@ namespace galbero.Services
             }
             catch (Exception e)
             {
-
+                throw;
             }
 
 
