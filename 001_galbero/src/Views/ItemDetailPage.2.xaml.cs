@@ -70,7 +70,15 @@ namespace galbero.Views
 
                 ButtonBuyCredit.IsVisible = false;
 
-                NewAssignment();
+                try
+                {
+                    await NewAssignment();
+                }
+                catch (Exception)
+                {
+                    await DisplayAlert("Error", "We couldn't accept this lead. Please try again.", "OK");
+                    return;
+                }
 
                 Global.allLeadRefreshNeededIndex = true;
                 Global.myLeadRefreshNeededIndex = true;
@@ -227,7 +235,7 @@ namespace galbero.Views
             await CRMRefreshItems(true, true);
         }
 
-        public async void NewAssignment()
+        public async Task NewAssignment()
         {
             Global.totalassign = Global.totalassign + 1;
 
