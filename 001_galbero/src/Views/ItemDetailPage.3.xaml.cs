@@ -121,6 +121,10 @@ namespace galbero.Views
 		{
 
 			Item = (FavoritePerson)BindingContext;
+            if (Item == null)
+            {
+                return;
+            }
                   Page currentpage = this;
 
             r5star.IsVisible = false;
@@ -429,7 +433,7 @@ namespace galbero.Views
 
                 if ((response_message.Text == "Yes") || (response_message.Text==null)) { 
 
-                    if ((status_picker.SelectedIndex == 0) && (status_comment.Text.Trim().Replace(System.Environment.NewLine, "").Length ==0 )){
+                    if ((status_picker.SelectedIndex == 0) && ((status_comment.Text ?? "").Trim().Replace(System.Environment.NewLine, "").Length ==0 )){
                             await DisplayAlert("Warning", "Please fill in your Comment before updating it", "OK");
                             return;
                         }
@@ -475,7 +479,7 @@ namespace galbero.Views
                         email_status = "Declined";
                         status = "Decline";
 
-                        if (status_comment.Text.Trim().Replace(System.Environment.NewLine, "").Length == 0)
+                        if ((status_comment.Text ?? "").Trim().Replace(System.Environment.NewLine, "").Length == 0)
                         {
                             await DisplayAlert("Warning", "Please fill in your Comment for Declining this Lead", "OK");
                             return;
@@ -526,7 +530,7 @@ namespace galbero.Views
                                 else
                                 {
                                     await DisplayAlert("Alert", "Problem in accessing the service", "Thanks");
-
+                                    return;
                                 }
                             }
 
@@ -565,9 +569,13 @@ namespace galbero.Views
                                 else
                                 {
                                     await DisplayAlert("Alert", "Problem in accessing the service", "Thanks");
-
+                                    return;
                                 }
                             }
+                        }
+                        else
+                        {
+                            return;
                         }
                         ButtonAcceptUpdate.IsVisible = false;
                         status_comment.IsVisible = false;
@@ -687,6 +695,8 @@ namespace galbero.Views
                     
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         FavoritePerson fp = await App.leadTableByuser.GetItemByuser(Item.reference.ToString());
                         System.Diagnostics.Debug.WriteLine("Item Page :" + fp.lead_contact.ToString());
                         fp.update_status = true;
@@ -695,6 +705,11 @@ namespace galbero.Views
                         await App.leadTableByuser.UpdateItemByuser(fp);
 
                         create_emailpdf();
+                        }
+                        catch (Exception ex)
+                        {
+                            System.Diagnostics.Debug.WriteLine("Item Error ->" + ex.ToString());
+                        }
                     });
                 }
             });
@@ -756,6 +771,15 @@ namespace galbero.Views
                 await App.leadTableByuser.Store();
             }
         }    
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            if (BindingContext is FavoritePerson)
+            {
+                LoadData();
+            }
+        }
 
 		public async Task RefreshUsers()
 		{
