@@ -104,7 +104,7 @@ namespace galbero.Tests
             Assert.DoesNotContain("galbero.pdf.MainPage", screen);
             Assert.Contains("alert: \"Almost there!\" \"We're sorry, you don't have enough credit to accept this lead.\"", screen);
             Assert.Contains("ButtonBuyCredit Button \"Buy Credit\"", screen);
-            Assert.Contains("open: http://payasyougo-payment.example/", screen);
+            Assert.Contains("open: https://payasyougo-payment.example/", screen);
             Assert.Contains("lead_name Label \"Accept request to view details\"", Phone.Last(screen));
 
             Global.UserCountry = "Australia";

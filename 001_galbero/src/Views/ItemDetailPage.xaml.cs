@@ -18,6 +18,7 @@ namespace galbero.Views
         public ItemDetailPage(tblReferrals viewModel)
         {
             InitializeComponent();
+            crmManager = tblUpdateManager.DefaultManager;
         }
 
         public ItemDetailPage()
@@ -369,7 +370,7 @@ namespace galbero.Views
                 Service_category = Global.service_category,
                 Service_subcategory = Global.service_subcategory,
                 Credit_status = credit_status.Text,
-                Long_comment = status_comment.Text,
+                Long_comment = String.IsNullOrWhiteSpace(status_comment.Text) ? Global.long_comment : status_comment.Text,
                 Heading = Global.heading,
                 Assignedto = assignedto.Text,
                 IsDuplicate = "yes",
@@ -393,7 +394,7 @@ namespace galbero.Views
             }
             else
             {
-                Device.OpenUri(new Uri("http://payasyougo-payment.example/"));
+                Device.OpenUri(new Uri("https://payasyougo-payment.example/"));
             }
         }
         void OnEMailRequest(object sender, EventArgs e)
