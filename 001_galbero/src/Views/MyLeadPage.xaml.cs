@@ -59,6 +59,7 @@ namespace galbero.Views
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            IsVisible = true;
             addlead.IsVisible = false;
             searchlead.IsVisible = false;
             // The page is disabled during the load so taps cannot start navigation or a second
