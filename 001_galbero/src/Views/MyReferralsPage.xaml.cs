@@ -55,6 +55,7 @@ namespace galbero.Views
         protected async override void OnAppearing()
         {
             base.OnAppearing();
+            IsVisible = true;
             addlead.IsVisible = false;
             referlead.IsVisible = false;
             searchlead.IsVisible = false;
