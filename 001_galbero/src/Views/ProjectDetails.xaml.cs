@@ -25,12 +25,14 @@ namespace galbero.Views
         ActivityIndicator syncIndicator;
         ListView timelineListView;
         /// <summary>
-        /// This overload only builds the XAML; the service fields stay null, so OnAppearing's
-        /// history load would fail if the page is opened this way.
+        /// This overload only builds the XAML and takes the history and update managers; the
+        /// other service fields stay null.
         /// </summary>
         public ProjectDetails(galbero.Models.tblprojecthistory viewModel)
         {
             InitializeComponent();
+            projectHistory = galbero.Services.tblprojecthistoryManager.DefaultManager;
+            projectUpdate = galbero.Services.tblprojectupdateManager.DefaultManager;
         }
 
         public ProjectDetails()
@@ -478,7 +480,7 @@ namespace galbero.Views
             }
             else
             {
-                Device.OpenUri(new Uri("http://payasyougo.example/"));
+                Device.OpenUri(new Uri("https://payasyougo.example/"));
             }
 
         }
@@ -581,9 +583,8 @@ namespace galbero.Views
                 status_picker.IsVisible = false;
                 TG_picker.IsVisible = false;
                 Completion_picker.IsVisible = false;
-                // The status label is set from credit_status, not projectStatus, which is what the
-                // pickers change.
-                credit_status.Text = Global.credit_status;
+                // The status label is set from projectStatus, which is what the pickers change.
+                credit_status.Text = Global.projectStatus;
                 ButtonAcceptUpdate.Text = "Update";
             }
         }
@@ -614,6 +615,7 @@ namespace galbero.Views
                 Scope=Global.projectScope,
                 Ownerid = Global.ProjectOwnerID
             };
+            Global.projectComment = status_comment.Text;
             // The fields are hidden before the save is awaited, so they vanish even if the save
             // fails.
             status_comment.IsVisible = false;
