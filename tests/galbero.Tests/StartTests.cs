@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace galbero.Tests
@@ -51,6 +52,17 @@ namespace galbero.Tests
 
             var cleared = Phone.SignedIn("push Hello", "tap imgkanban", "pick listView Notification", "tap Clearall", "back", "tap imgkanban", "pick listView Notification");
             Assert.DoesNotContain("- \"Hello\"", Phone.Last(cleared));
+        }
+
+        [Fact]
+        public void PastFiftyPushesTheNewestStayListed()
+        {
+            var pushes = Enumerable.Range(1, 52).Select(i => "push Alarm " + i);
+
+            var list = Phone.Last(Phone.SignedIn(pushes.Concat(new[] { "tap imgkanban", "pick listView Notification" }).ToArray()));
+
+            Assert.Contains("- \"Alarm 51\"", list);
+            Assert.Contains("- \"Alarm 52\"", list);
         }
 
         [Fact]

@@ -76,17 +76,18 @@ namespace galbero.Droid
             {
 
             }
-            // Once the counter passes 50, entries are re-keyed 25 lower and numbering resumes from
-            // 25.
+            // Once the counter passes 50, entries are re-keyed so the newest sits at 25 and numbering
+            // resumes from 25.
             if (App.NotiSeq > 50)
             {
-                for (int i = 50; i >= 25; i--)
+                int shift = App.NotiSeq - 25;
+                for (int i = shift; i <= App.NotiSeq; i++)
                 {
                     try
                     {
                         
-                        Application.Current.Properties.Remove((i - 25).ToString());                        
-                        Application.Current.Properties.Add((i - 25).ToString(), Application.Current.Properties[i.ToString()]);
+                        Application.Current.Properties.Remove((i - shift).ToString());                        
+                        Application.Current.Properties.Add((i - shift).ToString(), Application.Current.Properties[i.ToString()]);
                         Application.Current.Properties.Remove(i.ToString());
                         Log.Info("No Need", ":--- Reassigned : " + i.ToString());
                     }
@@ -114,8 +115,8 @@ namespace galbero.Droid
                 // Increment first: from 0 the first body is keyed "1"; after a reset to 25 the
                 // next is "26".
                 App.NotiSeq = App.NotiSeq + 1;
-                // Add throws on an existing key, and the catch then leaves this body unstored.
-                Application.Current.Properties.Add(App.NotiSeq.ToString(), body);
+                // The indexer stores this body, replacing any entry left under the same key.
+                Application.Current.Properties[App.NotiSeq.ToString()] = body;
                 Application.Current.SavePropertiesAsync();
                 Application.Current.Properties["NotiSeq"] = App.NotiSeq;
                 Application.Current.SavePropertiesAsync();
