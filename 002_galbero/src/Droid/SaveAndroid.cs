@@ -57,6 +57,7 @@ namespace galbero.Droid
             }
             catch (Exception e)
             {
+                throw;
             }
 
             return filepath;
