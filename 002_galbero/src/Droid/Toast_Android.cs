@@ -5,7 +5,7 @@ using Android.App;
 
 namespace galbero.Droid
 {
-   public class Toast_Android : Toast
+   public class Toast_Android : galbero.Interface.Toast
     {
         public   void Show(string message)
         {
