@@ -76,7 +76,7 @@ namespace galbero.Views
             }
             else
             {
-                Device.OpenUri(new System.Uri("http://gateway-b.example/"));
+                Device.OpenUri(new System.Uri("https://gateway-b.example/"));
             }
         }
 

@@ -79,7 +79,7 @@ namespace galbero.dataupdate {
 			if(Global.CompanyTier.IndexOf("Pay") >= 0){
 				Device.OpenUri(new Uri("https://checkout.example/"));
 			} else{
-				Device.OpenUri(new Uri("http://prepaid.example/"));
+				Device.OpenUri(new Uri("https://prepaid.example/"));
 			}
 		}
 
