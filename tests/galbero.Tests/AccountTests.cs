@@ -92,8 +92,8 @@ namespace galbero.Tests
             var screen = Phone.Run(ToTheHubSignedIn().Concat(new[] {
                 "pick radial_Menu1 Project View", "back", "pick radial_Menu1 Search", "back", "pick radial_Menu1 Report View", "back",
                 "pick radial_Menu1 Profile", "back", "pick radial_Menu1 Card View", "back", "pick radial_Menu1 Add Request", "back",
-                "tap imgkanban", "pick listView NOC Dahsboard", "back", "pick listView NOC Overall Progress", "back", "pick listView Reports", "back", "pick listView Create New Project", "back",
-                "pick listView Create Request", "back", "pick listView Profile", "back" }).ToArray());
+                "tap imgkanban", "pick listView NOC Dahsboard", "back", "tap imgkanban", "pick listView NOC Overall Progress", "back", "tap imgkanban", "pick listView Reports", "back",
+                "tap imgkanban", "pick listView Create New Project", "back", "tap imgkanban", "pick listView Create Request", "back", "tap imgkanban", "pick listView Profile", "back" }).ToArray());
 
             Opened(screen, "pick radial_Menu1 Project View", "galbero.LogIn.ProjectUpdateView");
             Opened(screen, "pick radial_Menu1 Search", "galbero.Leads.MasterSearchSelection");

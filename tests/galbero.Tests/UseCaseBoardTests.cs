@@ -127,9 +127,9 @@ namespace galbero.Tests
         {
             var line = Unique("Checked the alarm rules");
             // The notification page hides itself once it opened the board, so the second visit goes
-            // through the map home, whose drawer is still open (its list handler toggles it twice).
+            // through the map home's drawer.
             var screen = Phone.SignedIn("push New Scrum from Alex scrumscrum", "tap imgkanban", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
-                "type txtSearch " + line, "back", "back", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
+                "type txtSearch " + line, "back", "back", "tap imgkanban", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
                 "pick scrumView " + line, "tap imgprofile", "pick listView Delete");
 
             Assert.DoesNotContain("still busy", screen);

@@ -127,6 +127,7 @@ namespace galbero.AgileKanban
 
         private async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (!(e.SelectedItem is string)) return;
             // "My Tasks", "All Tasks", "Create Request" and "Profile" are handled, but the drawer
             // only lists the first two entries, so those branches are reached only if more items
             // are added.

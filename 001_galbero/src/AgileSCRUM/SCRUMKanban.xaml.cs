@@ -95,6 +95,7 @@ namespace galbero.AgileSCRUM
         }
         async void listView_ItemSelected(System.Object sender, Xamarin.Forms.SelectedItemChangedEventArgs e)
         {
+            if (!(e.SelectedItem is string)) return;
             // Menu entries are matched by their displayed text. These strings must stay identical
             // to the ones put in the list in the constructor and below.
             if (e.SelectedItem.ToString() == "Add New Card")

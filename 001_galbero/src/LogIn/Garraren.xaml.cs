@@ -83,6 +83,7 @@ namespace galbero.LogIn
 
 		async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
 		{
+			if (!(e.SelectedItem is string)) return;
 			// Each entry is matched by its exact label text, so a renamed menu string has to be
 			// renamed here as well. Some labels checked here are not in the menu list built below.
 			if(e.SelectedItem.ToString() == "MMEA MS Overview")

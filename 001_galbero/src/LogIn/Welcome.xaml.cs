@@ -59,6 +59,7 @@ namespace galbero.LogIn
 
         private async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (!(e.SelectedItem is string)) return;
             if (e.SelectedItem.ToString() == "Create New Project")
             {
                 await Navigation.PushModalAsync(new NewProject());
