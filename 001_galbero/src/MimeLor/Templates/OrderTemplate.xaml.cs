@@ -11,14 +11,30 @@ namespace galbero.MimeLor.Templates
     {
         tblviewCustomerLeadManager manager;
         tblReferralsManager updatemanager;
+        private bool isApplyingBinding;
         public OrderTemplate()
         {
             InitializeComponent();
             manager = tblviewCustomerLeadManager.DefaultManager;
             updatemanager = tblReferralsManager.DefaultManager;
         }
+
+        protected override void OnBindingContextChanged()
+        {
+            isApplyingBinding = true;
+            try
+            {
+                base.OnBindingContextChanged();
+            }
+            finally
+            {
+                isApplyingBinding = false;
+            }
+        }
         private void SfRating_ValueChanged(object sender, ValueEventArgs e)
         {
+            if (isApplyingBinding)
+                return;
             // The star value is stored before the null check, so a rating given with no lead
             // opened is still kept and goes out with the next save.
             Global.totalassign = (int)e.Value;
