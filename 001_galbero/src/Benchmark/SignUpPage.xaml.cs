@@ -115,8 +115,8 @@ namespace galbero.Benchmark
 
         #region Validations
         /// <summary>
-        /// Empty input passes only when not required. A non-empty value passes only when required
-        /// and it has at least 3 digits; a non-empty value that is not required is rejected.
+        /// Empty input passes only when not required. A non-empty value passes when it has at least
+        /// 3 digits.
         /// </summary>
         public static bool ValidatePostCode(string phone, bool IsRequired)
         {
@@ -135,7 +135,7 @@ namespace galbero.Benchmark
                 else
                     return false;
             }
-            return false;
+            return digitsOnly.Length >= 3;
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace galbero.Benchmark
                 else
                     return false;
             }
-            return false;
+            return digitsOnly.Length >= 8;
         }
 
         public static string RemoveNonNumeric(string phone)

@@ -241,8 +241,8 @@ namespace galbero.Leads
             Global.userserviceTypeselection = serviceNeeded.Text;
         }
         /// <summary>
-        /// An empty value is accepted only when it is not required. A non-empty value passes only
-        /// when it is required and holds at least 3 digits; otherwise it fails.
+        /// An empty value is accepted only when it is not required. A non-empty value passes when it
+        /// holds at least 3 digits.
         /// </summary>
         public static bool ValidatePostCode(string phone, bool IsRequired)
         {
@@ -260,7 +260,7 @@ namespace galbero.Leads
                     return false;
             }
             else
-                return false;
+                return cleanPhoneNumber.Length >= 3;
         }
         /// <summary>
         /// Same rules as ValidatePostCode, with a minimum of 8 digits.
@@ -281,7 +281,7 @@ namespace galbero.Leads
                     return false;
             }
             else
-                return false;
+                return cleanPhoneNumber.Length >= 8;
         }
 
         public static string RemoveNonNumeric(string phone)

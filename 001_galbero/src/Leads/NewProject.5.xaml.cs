@@ -240,8 +240,8 @@ namespace galbero.Leads
 
 		public static bool ValidatePhoneNumber(string phone, bool IsRequired)
 		{
-			// An empty number passes only when it is optional. A non-empty number passes only when
-			// IsRequired is true and at least 8 digits remain after stripping; for example, "(02)
+			// An empty number passes only when it is optional. A non-empty number passes when at
+			// least 8 digits remain after stripping; for example, "(02)
 			// 1234-5678" leaves 10 digits and passes.
 			if (string.IsNullOrEmpty(phone) && !IsRequired)
 				return true;
@@ -258,7 +258,7 @@ namespace galbero.Leads
 				return false;
 			}
 
-			return false;
+			return phoneNumber.Length >= 8;
 
 		}
 

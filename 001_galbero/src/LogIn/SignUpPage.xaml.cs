@@ -192,7 +192,7 @@ namespace galbero.LogIn
                 }
                 else
                 {
-                    return false;
+                    return clean_phone.Length >= 3;
                 }
 
             
@@ -225,7 +225,7 @@ namespace galbero.LogIn
             }
             else
             {
-                return false;
+                return clean_phone.Length >= 8;
             }
 
         }
