@@ -99,6 +99,7 @@ namespace galbero.Services
             }
             catch (System.Exception e)
             {
+                throw;
             }
         }
     }

@@ -207,6 +207,7 @@ namespace galbero.Services
             catch (Exception ex)
             {
                 Debug.WriteLine(@"ERROR {0}", ex.Message);
+                throw;
             }
         }
     }

@@ -208,6 +208,7 @@ namespace galbero.Services
             catch (Exception ex)
             {
                 Debug.WriteLine(@"ERROR {0}", ex.Message);
+                throw;
             }
         }
     }
