@@ -32,7 +32,7 @@ namespace galbero.Tests
 
             Assert.Contains("webView WebView https://youtu.be/ylyQPR-L_38", screen);
             Assert.Contains("open: https://youtu.be/ylyQPR-L_38", screen);
-            Assert.Contains("== galbero.Web.FAQ (hidden: nothing to see) ==", Phone.Last(screen));
+            Assert.Contains("== galbero.Web.FAQ ==", Phone.Last(screen));
 
             var back = Phone.Run("tap QuickTour", "tap Go Back", "tap FAQ", "tap Go Back");
             Assert.Contains("== galbero.Web.FAQ (hidden: nothing to see) ==", Phone.Last(back));
