@@ -92,8 +92,8 @@ namespace galbero.Tests
             var screen = Phone.Run(ToTheHubSignedIn().Concat(new[] {
                 "pick radial_Menu1 Project View", "back", "pick radial_Menu1 Search", "back", "pick radial_Menu1 Report View", "back",
                 "pick radial_Menu1 Profile", "back", "pick radial_Menu1 Card View", "back", "pick radial_Menu1 Add Request", "back",
-                "tap imgkanban", "pick listView NOC Dahsboard", "back", "pick listView NOC Overall Progress", "back", "pick listView Reports", "back", "pick listView Create New Project", "back",
-                "pick listView Create Request", "back", "pick listView Profile", "back" }).ToArray());
+                "tap imgkanban", "pick listView NOC Dahsboard", "back", "tap imgkanban", "pick listView NOC Overall Progress", "back", "tap imgkanban", "pick listView Reports", "back",
+                "tap imgkanban", "pick listView Create New Project", "back", "tap imgkanban", "pick listView Create Request", "back", "tap imgkanban", "pick listView Profile", "back" }).ToArray());
 
             Opened(screen, "pick radial_Menu1 Project View", "galbero.LogIn.ProjectUpdateView");
             Opened(screen, "pick radial_Menu1 Search", "galbero.Leads.MasterSearchSelection");
@@ -133,6 +133,7 @@ namespace galbero.Tests
             Assert.Contains("Ecredittotal Label \"$250\"", screen);
             Assert.Contains("Eleadtotal Label \"7\"", screen);
             Assert.Contains("Erefertotal Label \"3\"", screen);
+            Assert.Contains("PendingCreditText Button \"Pending Credit $0\"", screen);
             Assert.Contains("toast: Your awesome data updated!", screen);
             Assert.Contains("== galbero.LogInPage ==", Phone.Last(screen));
             Assert.False(App.IsUserLoggedIn);
@@ -149,7 +150,7 @@ namespace galbero.Tests
         {
             var screen = Phone.SignedIn("tap imgkanban", "pick listView Profile", "tap Get More Credit", "tap Claim My Credit", "answer Got it", "tap Manage My Subscription");
 
-            Assert.Contains("open: http://payg-gateway.example/", screen);
+            Assert.Contains("open: https://payg-gateway.example/", screen);
             Assert.Contains("alert: \"Awesome\" \"Your Claim Request is submitted", screen);
             Assert.Contains("== galbero.Profile.ProfilePreference", Phone.Last(screen));
 

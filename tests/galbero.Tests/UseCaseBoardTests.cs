@@ -49,6 +49,18 @@ namespace galbero.Tests
         }
 
         [Fact]
+        public async Task UseCaseWithoutDetailsIsSaved()
+        {
+            var before = (await CardsOf("3000")).Length;
+
+            var screen = Phone.SignedIn(AddUseCase.Concat(new[] { "tap mchip1", "tap chip12", "pick comboBox Melbourne", "tap Submit" }).ToArray());
+
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("lblStat Label \"Awesome! Submit another prospect or go back!\"", screen);
+            Assert.Equal(before + 1, (await CardsOf("3000")).Length);
+        }
+
+        [Fact]
         public async Task UseCaseWithItsOperatorClearedIsRefused()
         {
             var details = Unique("Robotic ticket closing");
@@ -115,9 +127,9 @@ namespace galbero.Tests
         {
             var line = Unique("Checked the alarm rules");
             // The notification page hides itself once it opened the board, so the second visit goes
-            // through the map home, whose drawer is still open (its list handler toggles it twice).
+            // through the map home's drawer.
             var screen = Phone.SignedIn("push New Scrum from Alex scrumscrum", "tap imgkanban", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
-                "type txtSearch " + line, "back", "back", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
+                "type txtSearch " + line, "back", "back", "tap imgkanban", "pick listView Notification", "pick notificationListView New Scrum from Alex scrumscrum",
                 "pick scrumView " + line, "tap imgprofile", "pick listView Delete");
 
             Assert.DoesNotContain("still busy", screen);

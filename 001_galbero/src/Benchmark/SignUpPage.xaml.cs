@@ -115,8 +115,8 @@ namespace galbero.Benchmark
 
         #region Validations
         /// <summary>
-        /// Empty input passes only when not required. A non-empty value passes only when required
-        /// and it has at least 3 digits; a non-empty value that is not required is rejected.
+        /// Empty input passes only when not required. A non-empty value passes when it has at least
+        /// 3 digits.
         /// </summary>
         public static bool ValidatePostCode(string phone, bool IsRequired)
         {
@@ -135,7 +135,7 @@ namespace galbero.Benchmark
                 else
                     return false;
             }
-            return false;
+            return digitsOnly.Length >= 3;
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace galbero.Benchmark
                 else
                     return false;
             }
-            return false;
+            return digitsOnly.Length >= 8;
         }
 
         public static string RemoveNonNumeric(string phone)
@@ -184,13 +184,13 @@ namespace galbero.Benchmark
             }
             else
             {
-                // Each numeric entry keeps its digits only, so "1,200" becomes "1200", and a
-                // decimal such as "2.5" for Opex becomes "25".
+                // Each numeric entry keeps its digits only, so "1,200" becomes "1200"; Opex also
+                // keeps its decimal point, so a decimal such as "2.5" stays "2.5".
                 Global.physicalsites = RemoveNonNumeric(physicalsite.Text);
                 Global.logicalsites = RemoveNonNumeric(logicalsites.Text);
                 Global.nochc = RemoveNonNumeric(nochc.Text);
                 Global.fieldhc = RemoveNonNumeric(fieldhc.Text);
-                Global.opex = RemoveNonNumeric(opex.Text);
+                Global.opex = Regex.Replace(opex.Text ?? string.Empty, @"[^0-9.]+", "");
                 Global.ticketvolume = RemoveNonNumeric(ticketvolume.Text);
                 // Technologies is stored as typed because it holds a free-text list such as "2G,
                 // 4G".

@@ -192,7 +192,7 @@ namespace galbero.LogIn
                 }
                 else
                 {
-                    return false;
+                    return clean_phone.Length >= 3;
                 }
 
             
@@ -225,7 +225,7 @@ namespace galbero.LogIn
             }
             else
             {
-                return false;
+                return clean_phone.Length >= 8;
             }
 
         }
@@ -306,6 +306,15 @@ namespace galbero.LogIn
             Global.skillSet = Eskill.Text;
             Global.operatingArea = Eoperatingarea.Text;
             Global.CompanyTier = "Pay As You Go";
+
+            if (!Plugin.Connectivity.CrossConnectivity.Current.IsConnected)
+            {
+                DependencyService.Get<Toast>().Show("One little but important thing missing!");
+                this.ButtonSignUp.IsEnabled = true;
+                this.lblText.Text = "Please sign up";
+                this.ButtonSignUp.Text = "Sign Up";
+                return;
+            }
 
             lblText.FontSize = 20;
             DependencyService.Get<Toast>().Show("Saving your profile on CDC Playbook");

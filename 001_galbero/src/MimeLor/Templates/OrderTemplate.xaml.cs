@@ -11,14 +11,30 @@ namespace galbero.MimeLor.Templates
     {
         tblviewCustomerLeadManager manager;
         tblReferralsManager updatemanager;
+        private bool isApplyingBinding;
         public OrderTemplate()
         {
             InitializeComponent();
             manager = tblviewCustomerLeadManager.DefaultManager;
             updatemanager = tblReferralsManager.DefaultManager;
         }
+
+        protected override void OnBindingContextChanged()
+        {
+            isApplyingBinding = true;
+            try
+            {
+                base.OnBindingContextChanged();
+            }
+            finally
+            {
+                isApplyingBinding = false;
+            }
+        }
         private void SfRating_ValueChanged(object sender, ValueEventArgs e)
         {
+            if (isApplyingBinding)
+                return;
             // The star value is stored before the null check, so a rating given with no lead
             // opened is still kept and goes out with the next save.
             Global.totalassign = (int)e.Value;
@@ -69,8 +85,15 @@ namespace galbero.MimeLor.Templates
         async Task AddItem(tblReferrals itemupdate)
         {
             
-            // The save is not awaited, so a failure here is not seen by the caller.
-            manager.SaveTaskAsync(itemupdate);
+            // The save is awaited here and a failure is shown to the user.
+            try
+            {
+                await manager.SaveTaskAsync(itemupdate);
+            }
+            catch (Exception)
+            {
+                DependencyService.Get<Interface.Toast>().Show("Could not save the rating");
+            }
 
            
         }
