@@ -131,7 +131,7 @@ namespace galbero
         public static string preferenceClientID;
         public static string problemin;
         public static string problemout;
-        public static string proejctType;
+        public static string projectType;
         public static string projectComment;
         public static string projectCompletion;
         public static string projectCustomer;

@@ -269,11 +269,11 @@ namespace galbero.AgileKanban
             SendPush wsPush = new SendPush();
             // Spaces are removed before the prefix is stripped, so "super, approver, x" becomes
             // "x" as the push target.
-            String myskillsetvallue = Global.skillSet.Replace(" ", "");
-            myskillsetvallue = myskillsetvallue.Replace("super,approver,", "");
+            String myskillsetvalue = Global.skillSet.Replace(" ", "");
+            myskillsetvalue = myskillsetvalue.Replace("super,approver,", "");
             // Uses the status stored in confirmationDate, so the message reads for example "AB1 :
             // Heading, Status changed to Waiting by user".
-            await wsPush.Push("fcm", myskillsetvallue, Global.postcode.ToUpper()+" : " + Global.heading + ", Status changed to " + Global.confirmationDate + " by " + Global.UserID);
+            await wsPush.Push("fcm", myskillsetvalue, Global.postcode.ToUpper()+" : " + Global.heading + ", Status changed to " + Global.confirmationDate + " by " + Global.UserID);
         }
 
         async Task AddItem(tblReferrals itemupdate)
@@ -349,11 +349,11 @@ namespace galbero.AgileKanban
             SendPush wsPush = new SendPush();
             // Unlike the status push, the target here is built from the postcode rather than the
             // skill set.
-            String myskillsetvallue = Global.postcode;
-            myskillsetvallue = myskillsetvallue.Replace(" ", "");
-            myskillsetvallue = myskillsetvallue.Replace("super,approver,", "");
+            String myskillsetvalue = Global.postcode;
+            myskillsetvalue = myskillsetvalue.Replace(" ", "");
+            myskillsetvalue = myskillsetvalue.Replace("super,approver,", "");
 
-            await wsPush.Push("fcm", myskillsetvallue, "Escalation or risk raised by " + Global.UserID + " - " + Global.heading + " (" + Global.postcode.ToUpper() + ")");
+            await wsPush.Push("fcm", myskillsetvalue, "Escalation or risk raised by " + Global.UserID + " - " + Global.heading + " (" + Global.postcode.ToUpper() + ")");
         }
 
         void Handle_DragStart(object sender, KanbanDragStartEventArgs e)

@@ -225,7 +225,7 @@ namespace galbero.Leads
         {
         }
 
-        void ReadTextCahnged(object sender, EventArgs e)
+        void ReadTextChanged(object sender, EventArgs e)
         {
         }
 

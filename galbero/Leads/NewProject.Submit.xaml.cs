@@ -209,7 +209,7 @@ namespace galbero.Leads
         {
 		}
 
-		void ReadTextCahnged(object sender, EventArgs e)
+		void ReadTextChanged(object sender, EventArgs e)
 		{
 			
 		}
@@ -320,7 +320,7 @@ namespace galbero.Leads
 				Projectid = Global.projectID,
 				Customer = Global.operatorName.Replace(" ", ""),
 				Customercode = Global.operatorCode,
-				Type = Global.proejctType,
+				Type = Global.projectType,
 				Tg = Global.projectTG,
 				Projectname = LeadName.Text,
 				Status = Global.projectStatus,    

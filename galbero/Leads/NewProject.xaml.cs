@@ -66,7 +66,7 @@ namespace galbero.Leads
             // page keeps whatever was last picked.
             Global.projectID = "";
             Global.projectCustomer = "Global";
-            Global.proejctType = "Post Sales";
+            Global.projectType = "Post Sales";
             Global.projectTG = "SDP2";
             Global.projectStatus = "a2";
             Global.projectCompletion = "0%";
@@ -152,7 +152,7 @@ namespace galbero.Leads
         {
             if (status_picker.SelectedIndex >= 0)
             {
-                Global.proejctType = (string)status_picker.ItemsSource[status_picker.SelectedIndex];
+                Global.projectType = (string)status_picker.ItemsSource[status_picker.SelectedIndex];
             }
         }
         /// <summary>

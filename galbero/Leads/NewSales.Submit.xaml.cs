@@ -211,7 +211,7 @@ namespace galbero.Leads
         void OnServiceTextChanged(object sender, System.EventArgs e)
         {
         }
-        void ReadTextCahnged(object sender, System.EventArgs e)
+        void ReadTextChanged(object sender, System.EventArgs e)
         {
         }
         public void EditorButtonClicked(object sender, System.EventArgs e)
@@ -310,7 +310,7 @@ namespace galbero.Leads
                 Projectid = Global.projectID,
                 Customer = Global.operatorName.Replace(" ", ""),
                 Customercode = Global.operatorCode,
-                Type = Global.proejctType,
+                Type = Global.projectType,
                 Tg = Global.projectTG,
                 Projectname = LeadName.Text,
                 Status = Global.projectStatus,

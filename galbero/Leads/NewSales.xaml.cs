@@ -53,11 +53,11 @@ namespace galbero.Leads
                 catch { }
             }
             // Default project values for a new opportunity. The pickers below overwrite
-            // proejctType, projectTG and projectCompletion only when the agent picks something, so
+            // projectType, projectTG and projectCompletion only when the agent picks something, so
             // these defaults stand if the agent makes no choice.
             Global.projectID = "";
             Global.projectCustomer = "Global";
-            Global.proejctType = "Pre Sales";
+            Global.projectType = "Pre Sales";
             Global.projectTG = "SDP0";
             Global.projectStatus = "a2";
             Global.projectCompletion = "0%";
@@ -179,7 +179,7 @@ namespace galbero.Leads
             {
 
                 // The cast assumes ItemsSource holds strings; any other item type throws here.
-                Global.proejctType = (string)status_picker.ItemsSource[status_picker.SelectedIndex];
+                Global.projectType = (string)status_picker.ItemsSource[status_picker.SelectedIndex];
             }
         }
 

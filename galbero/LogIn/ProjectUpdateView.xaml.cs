@@ -128,7 +128,7 @@ namespace galbero.LogIn
                     Global.projectCustomer = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Operatorname;
                     Global.operatorName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
                     Global.operatorCode = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
-                    Global.proejctType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
+                    Global.projectType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
                     Global.projectTG = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
                     Global.projectName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
                     Global.projectStatus = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Status;
@@ -195,7 +195,7 @@ namespace galbero.LogIn
             Global.projectCustomer = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Operatorname;
             Global.operatorName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
             Global.operatorCode = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
-            Global.proejctType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
+            Global.projectType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
             Global.projectTG = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
             Global.projectName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
             Global.projectStatus = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Status;
@@ -315,7 +315,7 @@ namespace galbero.LogIn
             Global.projectCustomer = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Operatorname;
             Global.operatorName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
             Global.operatorCode = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
-            Global.proejctType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
+            Global.projectType = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
             Global.projectTG = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).State;
             Global.projectName = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Opportunitytype;
             Global.projectStatus = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Status;

@@ -131,7 +131,7 @@ namespace galbero.MellaFen
                         Global.projectCustomer = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
                         Global.operatorName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
                         Global.operatorCode = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customercode;
-                        Global.proejctType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
+                        Global.projectType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
                         Global.projectTG = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Tg;
                         Global.projectName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Projectname;
                         Global.projectStatus = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Status;
@@ -202,7 +202,7 @@ namespace galbero.MellaFen
             Global.projectCustomer = listView.Customer;
             Global.operatorName = listView.Customer;
             Global.operatorCode = listView.Customercode;
-            Global.proejctType = listView.Type;
+            Global.projectType = listView.Type;
             Global.projectTG = listView.Tg;
             Global.projectName = listView.Projectname;
             Global.projectStatus = listView.Status;
@@ -242,7 +242,7 @@ namespace galbero.MellaFen
             Global.projectCustomer = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
             Global.operatorName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
             Global.operatorCode = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customercode;
-            Global.proejctType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
+            Global.projectType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
             Global.projectTG = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Tg;
             Global.projectName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Projectname;
             Global.projectStatus = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Status;
@@ -352,7 +352,7 @@ namespace galbero.MellaFen
             Global.projectCustomer = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
             Global.operatorName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customer;
             Global.operatorCode = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Customercode;
-            Global.proejctType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
+            Global.projectType = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Type;
             Global.projectTG = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Tg;
             Global.projectName = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Projectname;
             Global.projectStatus = Global.ProjectPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Status;
@@ -409,7 +409,7 @@ namespace galbero.MellaFen
                 Rating = Global.projectRating,
                 Customer = Global.projectCustomer,
                 Customercode = Global.operatorCode,
-                Type = Global.proejctType,
+                Type = Global.projectType,
                 Tg = Global.salesheading,
                 Projectname = Global.projectName,
                 Status = Global.projectStatus,

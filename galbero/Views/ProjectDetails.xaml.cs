@@ -61,7 +61,7 @@ namespace galbero.Views
 
             lead_name.Text = Global.projectName;
             lead_postcode.Text = Global.projectCustomer;
-            service_cat.Text = Global.proejctType;
+            service_cat.Text = Global.projectType;
             credit_status.Text = Global.projectStatus;
             long_comment.Text = Global.projectComment;
             assignedto.Text = Global.ProjectOwnerID;
@@ -399,7 +399,7 @@ namespace galbero.Views
                 Projectid = Global.projectID,
                 Customer = Global.projectCustomer,
                 Customercode = Global.operatorCode,
-                Type = Global.proejctType,
+                Type = Global.projectType,
                 Tg = Global.projectTG,
                 Rating = Global.projectRating,
                 Projectname = Global.projectName,
@@ -605,7 +605,7 @@ namespace galbero.Views
 
                 Customer = Global.projectCustomer,
                 Customercode = Global.operatorCode,
-                Type = Global.proejctType,
+                Type = Global.projectType,
                 Tg = Global.projectTG,
                 Projectname = Global.projectName,
                 Status = Global.projectStatus,
