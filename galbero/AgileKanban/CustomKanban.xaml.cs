@@ -546,7 +546,7 @@ namespace galbero.AgileKanban
             Global.totalassign = parsedValue;
             // The suffix is appended again after characters other than digits and the decimal
             // point are removed, so an entry of "12.5" is saved as "12.5MUSD".
-            Global.lead_email = funnelValue.Text.ToString() + "MUSD";
+            Global.lead_email = funnelValue.Text + "MUSD";
 
 
 
