@@ -176,7 +176,6 @@ namespace galbero.Profile
 					Eleadtotal.Text = Global.LeadTotal;
 					Ecredittotal.Text = "$" + Global.Agent_credit_total;
 					lblTier.Text = Global.CompanyTier;
-					PendingCreditText.Text = Global.agent_name;
 					PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 				}
 				WholeBody.IsVisible = true;
@@ -260,7 +259,6 @@ namespace galbero.Profile
 			Eleadtotal.Text = Global.LeadTotal;
 			Ecredittotal.Text = "$" + Global.Agent_credit_total;
 			lblTier.Text = Global.CompanyTier;
-			PendingCreditText.Text= PendingCreditText.Text=Global.agent_name;
 			PendingCreditText.Text = "Pending Credit $" + Global.Agent_credit_pending;
 			
 			int creditnum = 0;
