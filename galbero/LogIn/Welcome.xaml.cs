@@ -763,7 +763,6 @@ namespace galbero.LogIn
                 Global.MasterSearchRequestBool = false;
                 Global.GlobalSearchRequestBool = false;
                 Global.LeadSearchString = "";
-                Global.LeadSearchString = "";
                 Global.searchBusinesscat1 = Global.Businesscat1.Trim();
                 Global.searchOperatingArea = Global.UserCity + " " + Global.UserPostCode + " " + Global.operatingArea;
                 await Navigation.PushModalAsync(new AgileKanban.CustomKanban());

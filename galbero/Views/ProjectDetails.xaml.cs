@@ -580,7 +580,6 @@ namespace galbero.Views
                 contact_message.IsVisible = true;
                 status_comment.IsVisible = false;
                 status_picker.IsVisible = false;
-                status_picker.IsVisible = false;
                 TG_picker.IsVisible = false;
                 Completion_picker.IsVisible = false;
                 // The status label is set from projectStatus, which is what the pickers change.
