@@ -96,7 +96,6 @@ namespace galbero.AgileKanban
         void BCallBrowserClicked(object sender, EventArgs e)
         {
             Device.OpenUri(new System.Uri("https://youtu.be/ylyQPR-L_38"));
-            this.IsVisible = true;
         }
     }
 }

@@ -395,9 +395,6 @@ namespace galbero.Dashboard
         void BCallBrowserClicked(Object sender, EventArgs e)
         {
             Device.OpenUri(new System.Uri("https://youtu.be/ylyQPR-L_38"));
-            // The page stays visible after opening the external video, so returning from the
-            // browser shows its content.
-            this.IsVisible = true;
 
         }
 

@@ -104,7 +104,6 @@ namespace galbero.LogIn
         private void BCallBrowserClicked(object sender, EventArgs e)
         {
             Device.OpenUri(new Uri("https://youtu.be/ylyQPR-L_38"));
-            this.IsVisible = true;
         }
     }
 

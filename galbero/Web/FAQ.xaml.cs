@@ -35,8 +35,6 @@ namespace galbero.Web
         async void BCallBrowserClicked(object sender, EventArgs e) // Opens the video in the browser.
         {
             Device.OpenUri(new Uri("https://youtu.be/ylyQPR-L_38"));
-            // Runs after the browser is asked to open the link, so the page shows on return.
-            IsVisible = true;
         }
     }
 } // The end of the partial class that was extended due to the XAML.
