@@ -294,7 +294,7 @@ namespace galbero.Leads
         public async void OnAdd(object sender, EventArgs e)
         {
             serviceNeeded.Text = Global.service_category;
-            if (Global.operatorCode == "nothing")
+            if (Global.operatorCode == "nothing" || string.IsNullOrWhiteSpace(Global.operatorCode))
             {
                 await DisplayAlert("Operator name needed", "Select operator name, can't continue", "OK");
                 return;

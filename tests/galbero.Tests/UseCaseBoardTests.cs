@@ -70,6 +70,13 @@ namespace galbero.Tests
             Assert.Contains("alert: \"Operator name needed\" \"Select operator name, can't continue\"", screen);
             Assert.DoesNotContain("New prospect added", screen);
             Assert.DoesNotContain(await CardsOf("3000"), c => c.Long_comment == details);
+
+            // No operator ever picked: the same alert, then picking one saves the use case.
+            screen = Phone.SignedIn(AddUseCase.Concat(new[] { "tap mchip2", "tap chip21", "type leaddetails " + details, "tap Submit", "answer OK", "pick comboBox Sydney", "tap Submit" }).ToArray());
+
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("alert: \"Operator name needed\" \"Select operator name, can't continue\"", screen);
+            Assert.Single(await CardsOf("2000"), c => c.Long_comment == details);
         }
 
         [Fact]
