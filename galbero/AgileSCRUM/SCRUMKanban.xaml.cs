@@ -84,8 +84,7 @@ namespace galbero.AgileSCRUM
                 Totalassign = Global.totalassign,
             };
 
-            AddItem(item);
-            // This refresh starts right after the save call, because AddItem is not awaited.
+            await AddItem(item);
             await RefreshItems(true, true);
         }
         void hamburgerButton_Clicked(object sender, EventArgs e)
@@ -171,7 +170,7 @@ namespace galbero.AgileSCRUM
                 Totalassign = 0,
             };
 
-            AddItem(item);
+            await AddItem(item);
             await RefreshItems(true, true);
 
 
@@ -234,12 +233,14 @@ namespace galbero.AgileSCRUM
                 scrumView.BindingContext = viewModel;
                 scrumView.ItemsSource = viewModel.Cards;
 
-                // Columns are rebuilt from scratch with one column per record. Records that share
-                // a date each add a column with the same title and category.
+                // Columns are rebuilt from scratch with one column per date; records that share
+                // a date share its column.
                 this.kanban.Columns.Clear();
                 for (int i = 0; i < Global.KanbanData.Count; i++)
                 {
                     String dates = Global.KanbanData.ElementAt(i).Confirmationdate;
+                    if (kanban.Columns.Any(c => c.Title == dates))
+                        continue;
                     // Dragging is turned off on these columns, so the drag handlers only act on
                     // columns created some other way.
                     kanban.Columns.Add(new KanbanColumn() { Title = dates, Categories = new List<object>(new object[] { dates }), AllowDrag = false, AllowDrop = false });
@@ -264,6 +265,11 @@ namespace galbero.AgileSCRUM
         /// </summary>
         public void OnUpdateRequest(object sender, EventArgs e)
         {
+            if (Global.GlobalLeadID == null || Global.GlobalLeadID == "nothingselected")
+            {
+                DependencyService.Get<Interface.Toast>().Show("Select a Card first");
+                return;
+            }
             ExistingDataUpdate();
             performCRMRequest();
 
@@ -297,14 +303,16 @@ namespace galbero.AgileSCRUM
             AddItem(item);
         }
 
-        /// <summary>
-        /// SaveTaskAsync is called without await, so this task completes as soon as the save has
-        /// started.
-        /// </summary>
         async Task AddItem(tblReferrals itemupdate)
         {
-            
-            manager.SaveTaskAsync(itemupdate);
+            try
+            {
+                await manager.SaveTaskAsync(itemupdate);
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "OK");
+            }
         }
         private void performCRMRequest()
         {

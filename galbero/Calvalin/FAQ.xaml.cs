@@ -52,7 +52,8 @@ namespace galbero.Calvalin
                 for (int i = 0; i < 1000; i = i + 50)
                 {
                     System.Threading.Thread.Sleep(500);
-                    progress.Progress = i / 1000d;
+                    double value = i / 1000d;
+                    Device.BeginInvokeOnMainThread(() => progress.Progress = value);
                 }
 
             });
@@ -89,6 +90,7 @@ namespace galbero.Calvalin
 
         async void listView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (e.SelectedItem == null) return;
             string selected = "Email";
             if (e.SelectedItem.ToString() == "-1")
             {
@@ -161,7 +163,8 @@ namespace galbero.Calvalin
                 for (int i = 0; i < 1000; i = i + 50)
                 {
                     System.Threading.Thread.Sleep(500);
-                    progress.Progress = i / 1000d;
+                    double value = i / 1000d;
+                    Device.BeginInvokeOnMainThread(() => progress.Progress = value);
                 }
 
             });

@@ -285,7 +285,7 @@ namespace galbero.Dashboard
                     ColumnSeries series3 = new ColumnSeries();
                     series3.ItemsSource = items;
                     series3.XBindingPath = "Operatorname";
-                    series3.YBindingPath = "Correlated";
+                    series3.YBindingPath = "Ackowledged";
                     chart3.Series.Add(series3);
                     ColumnSeries series4 = new ColumnSeries();
                     series4.ItemsSource = items;

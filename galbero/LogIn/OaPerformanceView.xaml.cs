@@ -315,9 +315,9 @@ namespace galbero.LogIn
             if (comboBox.SelectedIndex >= 0)
             {
                 Global.operatorName = comboBox.SelectedValue.ToString();
-                // Reads the code by combo index from cityList; this holds only for indexes within
-                // cityList, since the two fixed entries added after the cities have no row there.
-                Global.operatorCode = Global.cityList.ElementAt(comboBox.SelectedIndex).Code.ToString();
+                // Reads the code by combo index from cityList; the two fixed entries added after
+                // the cities have no row there, so they leave no code.
+                Global.operatorCode = Global.cityList.ElementAtOrDefault(comboBox.SelectedIndex)?.Code.ToString();
             }
             else
             {
@@ -408,12 +408,11 @@ namespace galbero.LogIn
                         MainCardLayout.VisibleCardIndex = 0;
                     }
 
-                    // Clamps against Count, not Count - 1, so a visible index equal to the list
-                    // length still passes and the ElementAt calls below would throw
-                    // ArgumentOutOfRangeException for it.
-                    if (MainCardLayout.VisibleCardIndex > Global.AccountPerformanceData.Count)
+                    // A search or filter that returns fewer rows brings the index back to the
+                    // last card.
+                    if (MainCardLayout.VisibleCardIndex >= Global.AccountPerformanceData.Count)
                     {
-                        MainCardLayout.VisibleCardIndex = Global.AccountPerformanceData.Count;
+                        MainCardLayout.VisibleCardIndex = Global.AccountPerformanceData.Count - 1;
                     }
 
                     // Copies the visible card's row into the Global fields that OnUpdateRequest
@@ -468,11 +467,10 @@ namespace galbero.LogIn
                 MainCardLayout.VisibleCardIndex = 0;
             }
 
-            // Same bound as the refresh path: an index equal to Count is let through and ElementAt
-            // would throw.
-            if (MainCardLayout.VisibleCardIndex > Global.AccountPerformanceData.Count)
+            // Same bound as the refresh path.
+            if (MainCardLayout.VisibleCardIndex >= Global.AccountPerformanceData.Count)
             {
-                MainCardLayout.VisibleCardIndex = Global.AccountPerformanceData.Count;
+                MainCardLayout.VisibleCardIndex = Global.AccountPerformanceData.Count - 1;
             }
 
             Global.AccountID = Global.AccountPerformanceData.ElementAt(MainCardLayout.VisibleCardIndex).Id;

@@ -144,15 +144,13 @@ namespace galbero.LogIn
                     if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms == 1)
                     {
                         Global.projectRating = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms.ToString();
-                        // Every msData row is visited. physicalsites is taken only from a row
-                        // whose Ops matches the card's Op. The other fields are written on each
-                        // pass, so they end with the values of the last row.
+                        // Every msData row is visited; the figures are taken from the row whose
+                        // Ops matches the card's Op.
                         for (int s = 0; s < Global.msData.Count; s++)
                         {
-                            if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op == Global.msData.ElementAt(s).Ops)
-                            {
-                                Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
-                            }
+                            if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op != Global.msData.ElementAt(s).Ops)
+                                continue;
+                            Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
                             Global.logicalsites = Global.msData.ElementAt(s).Logical.ToString();
                             // Fixed values, not taken from msData.
                             Global.nochc = "100000";
@@ -180,14 +178,17 @@ namespace galbero.LogIn
         /// </summary>
         private void MainCardLayout_VisibleCardIndexChanged(object sender, Syncfusion.XForms.Cards.VisibleCardIndexChangedEventArgs e)
         {
+            // A search with no match leaves no card to read.
+            if (Global.lMapData.Count == 0)
+                return;
             if (MainCardLayout.VisibleCardIndex < 0)
             {
                 MainCardLayout.VisibleCardIndex = 0;
             }
 
-            if (MainCardLayout.VisibleCardIndex > Global.lMapData.Count)
+            if (MainCardLayout.VisibleCardIndex >= Global.lMapData.Count)
             {
-                MainCardLayout.VisibleCardIndex = Global.lMapData.Count;
+                MainCardLayout.VisibleCardIndex = Global.lMapData.Count - 1;
             }
             Global.projectID = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
             Global.ProjectOwner = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
@@ -210,10 +211,9 @@ namespace galbero.LogIn
                 Global.projectRating = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms.ToString();
                 for (int s = 0; s < Global.msData.Count; s++)
                 {
-                    if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op == Global.msData.ElementAt(s).Ops)
-                    {
-                        Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
-                    }
+                    if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op != Global.msData.ElementAt(s).Ops)
+                        continue;
+                    Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
                     Global.logicalsites = Global.msData.ElementAt(s).Logical.ToString();
                     Global.nochc = "100000";
                     Global.fieldhc = "100000";
@@ -300,14 +300,17 @@ namespace galbero.LogIn
         /// </summary>
         async void ViewMoreClicked(object sender, EventArgs e)
         {
+            // A search with no match leaves no card to read.
+            if (Global.lMapData.Count == 0)
+                return;
             if (MainCardLayout.VisibleCardIndex < 0)
             {
                 MainCardLayout.VisibleCardIndex = 0;
             }
 
-            if (MainCardLayout.VisibleCardIndex > Global.lMapData.Count)
+            if (MainCardLayout.VisibleCardIndex >= Global.lMapData.Count)
             {
-                MainCardLayout.VisibleCardIndex = Global.lMapData.Count;
+                MainCardLayout.VisibleCardIndex = Global.lMapData.Count - 1;
             }
             Global.projectID = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
             Global.ProjectOwner = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op;
@@ -333,10 +336,9 @@ namespace galbero.LogIn
                 Global.projectRating = Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Isms.ToString();
                 for (int s = 0; s < Global.msData.Count; s++)
                 {
-                    if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op == Global.msData.ElementAt(s).Ops)
-                    {
-                        Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
-                    }
+                    if (Global.lMapData.ElementAt(MainCardLayout.VisibleCardIndex).Op != Global.msData.ElementAt(s).Ops)
+                        continue;
+                    Global.physicalsites = Global.msData.ElementAt(s).Physical.ToString();
                     Global.logicalsites = Global.msData.ElementAt(s).Logical.ToString();
                     Global.nochc = "100000";
                     Global.fieldhc = "100000";

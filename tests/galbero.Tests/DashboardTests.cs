@@ -61,7 +61,9 @@ namespace galbero.Tests
         [Fact]
         public void ReportsSearchAndSegmentsNarrowTheAccounts()
         {
-            var screen = Phone.Run(Hub.Concat(new[] { "tap imgkanban", "pick listView Reports", "type searchstring DOCOMO", "tap Search" }).ToArray());
+            // From the last card, so the narrower list brings the card index back.
+            var screen = Phone.Run(Hub.Concat(new[] { "tap imgkanban", "pick listView Reports", "swipe MainCardLayout 2", "type searchstring DOCOMO", "tap Search" }).ToArray());
+            Assert.DoesNotContain("crash:", screen);
             Assert.Contains("Label \"Docomo\"", Phone.Last(screen));
             Assert.DoesNotContain("Label \"Telstra\"", Phone.Last(screen));
 

@@ -35,7 +35,8 @@ namespace galbero.Tests
             Assert.Contains("Label \"Docomo NOC automation\"", Phone.Last(screen));
             Assert.DoesNotContain("crash:", screen);
 
-            var none = Phone.SignedIn("tap SignUp", "type searchstring nothing like it", "tap GO");
+            var none = Phone.SignedIn("tap SignUp", "type searchstring nothing like it", "tap GO", "tap Show More");
+            Assert.DoesNotContain("crash:", none);
             Assert.Contains("lblSorry Label \"DALRIVIK Playbook doesn't have any thing now\"", Phone.Last(none));
             Assert.DoesNotContain("SfCardView", Phone.Last(none));
 
@@ -52,6 +53,8 @@ namespace galbero.Tests
             Assert.Contains("== galbero.Benchmark.SignupFinalPage", telstra);
             Assert.Contains("callsetup2gval Label \"98.5\"", telstra);
             Assert.Contains("range pointer 38 Orange", telstra);
+            // The card's benchmark figures come from its own operator's row.
+            Assert.Equal(("8000", "12000", 120), (Global.physicalsites, Global.logicalsites, Global.costpersite));
 
             var spark = Phone.Last(Phone.SignedIn("tap SignUp", "swipe MainCardLayout 1", "tap Show More", "pick comboBox Spark"));
             Assert.Contains("imgsearch22 Image Spark", spark);

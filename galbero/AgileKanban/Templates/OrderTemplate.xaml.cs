@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Syncfusion.SfRating.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -46,28 +47,29 @@ namespace galbero.AgileKanban.Templates
         public void ExistingDataUpdate()
         {
            
-            // The record is built entirely from Global fields, so it carries whichever lead was
-            // last stored there, not necessarily the card whose rating changed.
+            // The record is built from this card's lead; a card's ID is its position in
+            // Global.KanbanData.
+            var lead = Global.KanbanData.ElementAt((int)((CustomKanbanModel)BindingContext).ID);
             tblReferrals Newitem = new tblReferrals
             {
-                Id = Global.GlobalLeadID,
-                Agent_name = Global.agent_name,               
-                Confirmationdate = Global.confirmationDate,
-                Sourcename = Global.leadSourceName,
-                UserCountry = Global.leadCountry,
-                Rating = Global.Rating,
-                Lead_name = Global.lead_name,
-                Lead_email = Global.lead_email,
-                Lead_contact = Global.lead_contact,
-                Postcode = Global.postcode,
-                City = Global.city,
-                Service_category = Global.service_category,
-                Service_subcategory = Global.service_subcategory,
-                Credit_status = Global.credit_status,
-                Long_comment = Global.long_comment,
-                Heading = Global.heading,
-                Assignedto = Global.assignedto,
-                IsDuplicate = Global.isDuplicate,
+                Id = lead.Id,
+                Agent_name = lead.Agent_name,               
+                Confirmationdate = lead.Confirmationdate,
+                Sourcename = lead.Sourcename,
+                UserCountry = lead.UserCountry,
+                Rating = lead.Rating,
+                Lead_name = lead.Lead_name,
+                Lead_email = lead.Lead_email,
+                Lead_contact = lead.Lead_contact,
+                Postcode = lead.Postcode,
+                City = lead.City,
+                Service_category = lead.Service_category,
+                Service_subcategory = lead.Service_subcategory,
+                Credit_status = lead.Credit_status,
+                Long_comment = lead.Long_comment,
+                Heading = lead.Heading,
+                Assignedto = lead.Assignedto,
+                IsDuplicate = lead.IsDuplicate,
                 Totalassign = Global.totalassign,
             };
             AddItem(Newitem);
